@@ -1,0 +1,10 @@
+using System.Runtime.InteropServices;
+
+namespace mshtml
+{
+	/// <summary>
+	/// Handler for the onmouseover event.
+	/// </summary>
+	[TypeIdentifier("3050f1c5-98b5-11cf-bb82-00aa00bdce0b", "mshtml.HTMLDocumentEvents2_onmouseoverEventHandler")]
+	public delegate void HTMLDocumentEvents2_onmouseoverEventHandler([MarshalAs(UnmanagedType.Interface), In] IHTMLEventObj pEvtObj);
+}
