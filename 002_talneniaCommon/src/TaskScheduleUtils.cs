@@ -310,7 +310,7 @@ namespace talnenia.Common
                 {
 
                     // check secured folder
-                    if (ts.FindTask(CommonConstants.TaskRoot + aTaskName, true) != null)
+                    if (ts.GetTask(CommonConstants.TaskRoot + aTaskName) != null)
                     {
                         ts.RootFolder.DeleteTask(CommonConstants.TaskRoot + aTaskName, true);
                     }

@@ -8,6 +8,12 @@ namespace talnenia.Resources.Resources {
     // with the /str option, or rebuild your VS project.
     public partial class Resources {
         
+        public static string Discovered_by {
+            get {
+                return ResourceManager.GetString("Discovered_by", resourceCulture);
+            }
+        }
+        
         public static string Every_twentytwo_hours {
             get {
                 return ResourceManager.GetString("Every_twentytwo_hours", resourceCulture);

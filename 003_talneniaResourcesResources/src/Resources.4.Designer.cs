@@ -1,6 +1,12 @@
 namespace talnenia.Resources.Resources {
     public partial class Resources {
         
+        public static string Path {
+            get {
+                return ResourceManager.GetString("Path", resourceCulture);
+            }
+        }
+        
         public static string ProgramAcceleratorTM {
             get {
                 return ResourceManager.GetString("ProgramAcceleratorTM", resourceCulture);
