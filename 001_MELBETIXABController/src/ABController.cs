@@ -1,5 +1,4 @@
 using talnenia.Common;
-using talnenia.Common.Settings;
 using talnenia.Controller;
 using System;
 using System.Diagnostics;

@@ -1,7 +1,6 @@
 using System;
 using System.Threading;
 using talnenia.Controller.SQLite;
-using talnenia.EntitlementDefinitions.Entitlements;
 
 using talnenia.Controller;
 using talnenia.Common;

@@ -18,7 +18,11 @@ namespace talnenia.Common
         Safari,
         Opera,
         MicrosoftEdge,
-        IExplore
+        IExplore,
+        /// <summary>
+        /// No browser named: the shell opens the default one.
+        /// </summary>
+        Default
     }
 
     public enum ToasterType

@@ -126,11 +126,11 @@ namespace Phoenix360
                 isRunning  = false;
             }
 
-            // This applies only when the name equals the GOOGLE_CHROME enum name. If ByePass is
+            // This applies only when the name equals the Chrome enum name. If ByePass is
             // installed for Chrome, the process is reported as not running.
-            if (ProcessName.Equals(WebBrowsers.GOOGLE_CHROME.ToString()))
+            if (ProcessName.Equals(WebBrowsers.Chrome.ToString()))
             {
-                isByePass  = CommonUtil.IsByePassInstalled(WebBrowsers.GOOGLE_CHROME);
+                isByePass  = CommonUtil.IsByePassInstalled(WebBrowsers.Chrome);
                 isRunning &= !isByePass;
             }
 

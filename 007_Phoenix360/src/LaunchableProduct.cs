@@ -113,35 +113,35 @@ namespace Phoenix360
                     // args value keeps the default.
                     if (args.Equals("Chrome", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        browser = WebBrowsers.GOOGLE_CHROME;
+                        browser = WebBrowsers.Chrome;
                     }
                     if (args.Equals("Firefox", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        browser = WebBrowsers.MOZILLA_FIREFOX;
+                        browser = WebBrowsers.FireFox;
                     }
 
                     // Installation is checked only for the chosen browser. Without it, the
                     // activation URL is opened whatever the browser.
                     bool IsIBPInstalled = CommonUtil.IsByePassInstalled(browser);
-                    if (browser == WebBrowsers.GOOGLE_CHROME && IsIBPInstalled)
+                    if (browser == WebBrowsers.Chrome && IsIBPInstalled)
                     {
-                        CommonUtil.StartBrowserProcess(Constants.ByePassChromeLandingPage, WebBrowsers.GOOGLE_CHROME);
+                        CommonUtil.StartBrowserProcess(Constants.ByePassChromeLandingPage, WebBrowsers.Chrome);
                     }
-                    else if (browser == WebBrowsers.MOZILLA_FIREFOX && IsIBPInstalled)
+                    else if (browser == WebBrowsers.FireFox && IsIBPInstalled)
                     {
-                        CommonUtil.StartBrowserProcess(Constants.ByePassFFLandingPage, WebBrowsers.MOZILLA_FIREFOX);
+                        CommonUtil.StartBrowserProcess(Constants.ByePassFFLandingPage, WebBrowsers.FireFox);
                     }
                     else //if default browser is unknown InternetExplorer
                     {
                         // When installed for a browser other than Chrome or Firefox, the Chrome
-                        // landing page is opened with an UnKnown browser.
+                        // landing page is opened with an Unknown browser.
                         if (IsIBPInstalled)
                         {
-                            CommonUtil.StartBrowserProcess(Constants.ByePassChromeLandingPage, WebBrowsers.UnKnown);
+                            CommonUtil.StartBrowserProcess(Constants.ByePassChromeLandingPage, WebBrowsers.Unknown);
                         }
                         else
                         {
-                           CommonUtil.StartBrowserProcess(EntitlementController.Instance.GetBPActivationURL(), WebBrowsers.UnKnown);
+                           CommonUtil.StartBrowserProcess(EntitlementController.Instance.GetBPActivationURL(), WebBrowsers.Unknown);
                         }
                     }
                    
@@ -167,17 +167,17 @@ namespace Phoenix360
             {
                 if (Name.Equals(CommonConstants.ByePass))
                 {
-                    WebBrowsers browser = WebBrowsers.UnKnown;
+                    WebBrowsers browser = WebBrowsers.Unknown;
                     if (args.Equals("Chrome", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        browser = WebBrowsers.GOOGLE_CHROME;
+                        browser = WebBrowsers.Chrome;
                     }
                     if (args.Equals("Firefox", StringComparison.InvariantCultureIgnoreCase))
                     {
-                        browser = WebBrowsers.MOZILLA_FIREFOX;
+                        browser = WebBrowsers.FireFox;
                     }
 
-                    // For ByePass, install means opening the activation URL, with UnKnown when
+                    // For ByePass, install means opening the activation URL, with Unknown when
                     // args names neither Chrome nor Firefox. No installer process is watched.
                     Process p = CommonUtil.StartBrowserProcess(EntitlementController.Instance.GetBPActivationURL(), browser);
                     return true;

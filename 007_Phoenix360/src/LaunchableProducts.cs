@@ -56,15 +56,15 @@ namespace Phoenix360
                 if (Products[i].Name.Equals(CommonConstants.ByePass))
                 {
                     //Check with installed browser
-                    if (CommonUtil.IsByePassInstalled(WebBrowsers.GOOGLE_CHROME))
+                    if (CommonUtil.IsByePassInstalled(WebBrowsers.Chrome))
                     {
                         // The list is not cleared here, so each call appends again. Only Count > 0
                         // is used to decide installed.
-                        Products[i].AssociatedWebBrowsers.Add(WebBrowsers.GOOGLE_CHROME);
+                        Products[i].AssociatedWebBrowsers.Add(WebBrowsers.Chrome);
                     }
-                    if (CommonUtil.IsByePassInstalled(WebBrowsers.MOZILLA_FIREFOX))
+                    if (CommonUtil.IsByePassInstalled(WebBrowsers.FireFox))
                     {
-                        Products[i].AssociatedWebBrowsers.Add(WebBrowsers.MOZILLA_FIREFOX);
+                        Products[i].AssociatedWebBrowsers.Add(WebBrowsers.FireFox);
                     }
 
                     IsInstalled = (Products[i].AssociatedWebBrowsers.Count > 0);
@@ -154,7 +154,7 @@ namespace Phoenix360
                         {
                             //for bypass product path from local app data since  exe from windows apps does  not run 
                             WebBrowsers browser = CommonUtil.GetDefaultWebBrowser();
-                            if (browser == WebBrowsers.GOOGLE_CHROME)
+                            if (browser == WebBrowsers.Chrome)
                             {
                                 Products[i].ProductPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), CommonConstants.BP_CHROME_LOCATION) ;
                                 

@@ -1,7 +1,6 @@
 using talnenia.Common;
 using talnenia.Controller;
 using talnenia.Resources.Resources;
-using Microsoft.Expression.Drawing.Core;
 using MELBETIX.ABController;
 using System;
 using System.Diagnostics;
@@ -980,7 +979,7 @@ namespace Phoenix360
             GlobalUIEvents.FireAnimationEvent(false);
             LaunchableProduct BPProduct = this.m_Products.GetProductByName(CommonConstants.ByePass);
             bool chromeInstalled = !String.IsNullOrEmpty(CommonUtil.GetBrowserLocation(WebBrowsers.Chrome));
-            bool firefoxInstalled = !String.IsNullOrEmpty(CommonUtil.GetBrowserLocation(WebBrowsers.Firefox));
+            bool firefoxInstalled = !String.IsNullOrEmpty(CommonUtil.GetBrowserLocation(WebBrowsers.FireFox));
             bool extPresentInChrome = false;
             bool extPresentInFirefox = false;
 
@@ -995,7 +994,7 @@ namespace Phoenix360
                 {
                     extPresentInChrome = true;
                 }
-                if (browsers == WebBrowsers.Firefox)
+                if (browsers == WebBrowsers.FireFox)
                 {
                     extPresentInFirefox = true;
                 }

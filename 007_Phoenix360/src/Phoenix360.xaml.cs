@@ -1,4 +1,3 @@
-using ACResources;
 using System.Windows.Media.Animation;
 using System.Diagnostics.CodeAnalysis;
 
@@ -24,9 +23,9 @@ namespace Phoenix360
         {
             // Each start signal restarts the storyboard from its beginning.
             if (eventArgs.Start)
-                sb.Begin();
+                sb.Begin(this, true);
             else
-                sb.Stop();
+                sb.Stop(this);
         }
     }
 }

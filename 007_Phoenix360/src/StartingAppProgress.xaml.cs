@@ -23,11 +23,11 @@ namespace Phoenix360
         {
             if (eventArgs.Start)
             {
-                sb.Begin();
+                sb.Begin(this, true);
             }
             else
             {
-                sb.Stop();
+                sb.Stop(this);
             }
         }
     }

@@ -1,0 +1,11 @@
+namespace Phoenix360
+{
+    public enum LaunchableProductState
+    {
+        NotInstalled,
+        Installed,
+        Installing,
+        NotAvailable,
+        UpdateAvailable
+    }
+}

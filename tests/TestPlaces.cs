@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using Microsoft.Win32;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace talnenia.Tests
+{
+    /// <summary>
+    /// Per-user folders in a temporary root (Mono takes them from the XDG variables), and
+    /// registry keys that a test writes and removes.
+    /// </summary>
+    public sealed class TestPlaces : IDisposable
+    {
+        public readonly string Root = Path.Combine(Path.GetTempPath(), "talnenia-tests-" + Guid.NewGuid().ToString("N"));
+        private readonly string oldDirectory = Environment.CurrentDirectory;
+
+        public TestPlaces()
+        {
+            Directory.CreateDirectory(Root);
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "local"));
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "roaming"));
+            Environment.CurrentDirectory = Root;
+        }
+
+        public string LocalAppData => Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
+
+        public string RoamingAppData => Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+
+        public static void SetValues(RegistryKey root, string path, params object[] nameValuePairs)
+        {
+            using (RegistryKey key = root.CreateSubKey(path))
+            {
+                for (int i = 0; i < nameValuePairs.Length; i += 2)
+                    key.SetValue((string)nameValuePairs[i], nameValuePairs[i + 1]);
+            }
+        }
+
+        public static void DeleteKey(RegistryKey root, string path)
+        {
+            root.DeleteSubKeyTree(path, false);
+        }
+
+        public void Dispose()
+        {
+            Environment.CurrentDirectory = oldDirectory;
+            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            try { Directory.Delete(Root, true); } catch (IOException) { }
+        }
+    }
+}
