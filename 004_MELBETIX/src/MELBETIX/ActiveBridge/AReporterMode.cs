@@ -6,15 +6,9 @@ using System.Windows.Threading;
 
 using talnenia.Common;
 using talnenia.Resources;
-using talnenia.Controller.Entitlement;
-using talnenia.Entitlement;
-using talnenia.Activecare.GUIHelper;
 using System.Globalization;
 
 using talnenia.Controller.SQLite;
-using ACCore;
-using talnenia.Controller.Patch.SeaMonkey;
-using talnenia.Controller.Patch.Firefox;
 
 namespace MELBETIX.ActiveBridge
 {
