@@ -6,7 +6,9 @@ namespace talnenia.Common
     public enum SortDirection
     {
         Ascending,
-        Descending
+        Descending,
+        Asc = Ascending,
+        Desc = Descending
     }
 
     public enum WebBrowsers

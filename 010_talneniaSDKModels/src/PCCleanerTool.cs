@@ -1,5 +1,4 @@
 using talnenia.SDK.Interop;
-using talnenia.SDKControllers;
 using talnenia.SDKModels;
 using Newtonsoft.Json;
 using System;

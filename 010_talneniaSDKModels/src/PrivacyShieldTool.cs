@@ -1,5 +1,4 @@
 using talnenia.SDK.Interop;
-using talnenia.SDKControllers;
 using Newtonsoft.Json.Linq;
 using System;
 using System.Linq;

@@ -1,5 +1,4 @@
 using talnenia.SDK.Interop;
-using Microsoft.Practices.Prism.Mvvm;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using System;
@@ -35,8 +34,9 @@ namespace talnenia.SDKModels
             if (!File.Exists(filepath))
             {
                 String message = "Missing file: " + SMCommon.SMConstants.TalneniaToolServiceExe;
-                String caption = Resources.Missing_File_Info_Header;              
+                String caption = talnenia.Resources.Resources.Resources.Missing_File_Info_Header;              
                 MessageBox.Show(message, caption, MessageBoxButton.OK);
+                return;
             }
 
             SKDProcess = Process.Start(filepath, SMCommon.SMConstants.TalneniaToolServiceArgs);
