@@ -14,12 +14,12 @@ namespace talnenia.Tests
         public ReporterTests()
         {
             AppProperties.Instance.SetApplicationInfo(TalneniaFolderPaths.SystemMechanicExecutableName);
-            File.Delete(Path.Combine(AppProperties.Instance.AppDataFolder, "user.db"));
+            TestPlaces.DeleteUserDatabase();
         }
 
         public void Dispose()
         {
-            File.Delete(Path.Combine(AppProperties.Instance.AppDataFolder, "user.db"));
+            TestPlaces.DeleteUserDatabase();
         }
 
         [Fact]

@@ -37,6 +37,15 @@ namespace talnenia.Tests
             }
         }
 
+        /// <summary>
+        /// Removes the current application's user database, closing the pooled connections first.
+        /// </summary>
+        public static void DeleteUserDatabase()
+        {
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            File.Delete(Path.Combine(talnenia.Common.AppProperties.Instance.AppDataFolder, "user.db"));
+        }
+
         public static void DeleteKey(RegistryKey root, string path)
         {
             root.DeleteSubKeyTree(path, false);

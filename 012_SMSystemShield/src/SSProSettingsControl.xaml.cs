@@ -23,6 +23,14 @@ namespace SM.SystemShield
         }
 
         /// <summary>
+        /// Loads the settings each time the view is shown.
+        /// </summary>
+        private void OnLoaded(object sender, RoutedEventArgs e)
+        {
+            ViewModel?.InitializeCommand.Execute(null);
+        }
+
+        /// <summary>
         /// MEF assigns this import after the constructor runs, so XAML bindings resolve only once
         /// the view model becomes the DataContext.
         /// </summary>

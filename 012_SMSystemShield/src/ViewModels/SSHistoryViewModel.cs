@@ -7,7 +7,6 @@ using talnenia.Controller;
 using talnenia.Controller.SQLite;
 using talnenia.Infrastructure;
 using talnenia.SDKModels;
-using talnenia.Utilities;
 using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;

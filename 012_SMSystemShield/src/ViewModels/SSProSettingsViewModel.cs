@@ -17,13 +17,10 @@ using System.Collections.ObjectModel;
 using System.Linq.Expressions;
 using System.Runtime.Remoting.Contexts;
 using Microsoft.Win32;
-using talnenia.Applogic.License;
 using SMCommon;
 using System.Windows.Automation;
-using talnenia.Applogic.Updater;
-using ACResources;
-using ACCommon;
 using talnenia.SDKModels;
+using Settings = talnenia.Common.Settings;
 
 namespace SM.SystemShield.ViewModels
 {
@@ -727,7 +724,7 @@ namespace SM.SystemShield.ViewModels
             {
                 restoreDontPromptAgainChecked = value;
                 RaisePropertyChanged(() => RestorePromptAgainChecked);
-                Settings.UserData.RestoreDontPromptAgainChecked = value;
+                Settings.UserData.RestoreDontPromptAgainChecked = !value;
             }
             get
             {
@@ -741,7 +738,7 @@ namespace SM.SystemShield.ViewModels
             {
                 deleteDontPromptAgainChecked = value;
                 RaisePropertyChanged(() => DeletePromptAgainChecked);
-                Settings.UserData.DeleteDontPromptAgainChecked = value;
+                Settings.UserData.DeleteDontPromptAgainChecked = !value;
             }
             get
             {

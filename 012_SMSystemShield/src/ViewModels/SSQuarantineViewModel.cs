@@ -15,6 +15,7 @@ using Microsoft.Practices.Prism.Commands;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Logging;
 using SMCommon;
+using Settings = talnenia.Common.Settings;
 
 using AppContext = talnenia.Infrastructure.AppContext;
 using Log = talnenia.SDKModels.Logging;

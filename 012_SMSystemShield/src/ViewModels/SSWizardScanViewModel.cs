@@ -5,34 +5,23 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using SMCommon;
 using Microsoft.Practices.Prism.Events;
-using Microsoft.Practices.ServiceLocation;
-using SMInfrastructure;
 using talnenia;
 using Microsoft.Practices.Prism.Commands;
-using talnenia.Model;
 using vsecapi;
 using System.Management;
-using System.ServiceProcess;
-using talnenia.Common.Manager;
 using talnenia.Common.Settings;
 using talnenia.Common;
 using talnenia.Controller;
 using talnenia.Infrastructure;
 using talnenia.SDKModels;
-using Microsoft.Practices.Unity;
-using Microsoft.Practices.Prism.Regions;
+using AppContext = talnenia.Infrastructure.AppContext;
 using System.Windows;
 using talnenia.Resources.Resources;
 using System.Security.Principal;
-using talnenia.Helpers;
 using Microsoft.Practices.Prism.Logging;
-using ACController;
 using System.Runtime.InteropServices.ComTypes;
 using System.Diagnostics.Contracts;
 using System.Security.AccessControl;
-using talnenia.Common.Controls.Detail;
-using talnenia.Common.Controls.Model;
-using tool;
 
 namespace SM.SystemShield.ViewModels
 {
