@@ -19,8 +19,11 @@ namespace talnenia.Tests
         public TestPlaces()
         {
             Directory.CreateDirectory(Root);
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", Path.Combine(Root, "local"));
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Root, "roaming"));
+            // The Windows names the browser code reads, pointing at the same two folders.
+            foreach (string name in new[] { "XDG_DATA_HOME", "LocalAppData", "localappdata" })
+                Environment.SetEnvironmentVariable(name, Path.Combine(Root, "Local"));
+            foreach (string name in new[] { "XDG_CONFIG_HOME", "appdata" })
+                Environment.SetEnvironmentVariable(name, Path.Combine(Root, "Roaming"));
             Environment.CurrentDirectory = Root;
         }
 
@@ -54,8 +57,8 @@ namespace talnenia.Tests
         public void Dispose()
         {
             Environment.CurrentDirectory = oldDirectory;
-            Environment.SetEnvironmentVariable("XDG_DATA_HOME", null);
-            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", null);
+            foreach (string name in new[] { "XDG_DATA_HOME", "LocalAppData", "localappdata", "XDG_CONFIG_HOME", "appdata" })
+                Environment.SetEnvironmentVariable(name, null);
             try { Directory.Delete(Root, true); } catch (IOException) { }
         }
     }

@@ -63,7 +63,7 @@ namespace talnenia.SDK
                                 if (!bln)
                                 {
                                     DeleteFolderAndFile(Environment.GetFolderPath(Environment.SpecialFolder.History), true);
-                                    Process DelPro = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess –s –v –qn");
+                                    Process DelPro = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess 1");
                                     // Blocks until the external process exits, so the folder
                                     // deletions that follow do not run while it is still working.
                                     DelPro.WaitForExit();
@@ -133,19 +133,19 @@ namespace talnenia.SDK
                                 key.Update("CookiesLastCleared", DateTime.Now.ToString(CultureInfo.InvariantCulture)); 
                                 break;
                             case BrowserAttribute.MicrosoftSilverlight:
-                                string strFolderMS = folderPath + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
+                                string strFolderMS = Directory.GetParent(folderPath).FullName + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
                                 DeleteFolderAndFile(strFolderMS, true);                                
                                 break;
                             case BrowserAttribute.TemporaryInternetFiles:
-                                strFolderPath1 = linkPath + "\\Microsoft" + "\\Windows" + "\\Temporary Internet Files";
+                                strFolderPath1 = folderPath + "\\Microsoft" + "\\Windows" + "\\Temporary Internet Files";
                                 DeleteFolderAndFile(strFolderPath1, true);
                                 // The parent of the local folder is the AppData folder, so for
                                 // example ...\AppData\Local becomes
-                                // ...\AppData\Roaming\Microsoft\Recent.
-                                strFolderPath1 = Directory.GetParent(LocalAppData).FullName + "\\Roaming" + "\\Microsoft" + "\\Recent"; DeleteFolderAndFile(strFolderPath1, true);                                
+                                // ...\AppData\Roaming\Microsoft\Windows\Recent.
+                                strFolderPath1 = Directory.GetParent(LocalAppData).FullName + "\\Roaming" + "\\Microsoft" + "\\Windows" + "\\Recent"; DeleteFolderAndFile(strFolderPath1, true);                                
                                 // The history block above starts the same process, so selecting
                                 // both runs it twice.
-                                Process DelPro1 = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess –s –v –qn");
+                                Process DelPro1 = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess 8");
                                 DelPro1.WaitForExit();
                                 break;
                         }
@@ -438,7 +438,7 @@ namespace talnenia.SDK
                                 DeleteFolderAndFile(strFolderPath1, false);
                                 break;
                             case BrowserAttribute.FlashCookies:
-                                strFolderPath1 = LocalAppData + "\\Google\\Chrome\\User Data\\Default\\Pepper Data\\Shockwave Flash\\WritableRoot\\#SharedObjects";
+                                strFolderPath1 = userRoaming + "\\Opera Software\\Opera Stable\\Pepper Data\\Shockwave Flash\\WritableRoot\\#SharedObjects";
                                 DeleteFolderAndFile(strFolderPath1, true);
                                 strFolderPath1 = userRoaming + "\\Macromedia" + "\\Flash Player" + "\\#SharedObjects";
                                 DeleteFolderAndFile(strFolderPath1, true);
