@@ -160,7 +160,7 @@ namespace talnenia.SDK
         /// The default Firefox profile's Path from profiles.ini, e.g. "Profiles/abc.default"; null
         /// when there is none.
         /// </summary>
-        private string ReadFirefoxProfile()
+        internal string ReadFirefoxProfile()
         {
             string ini = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Mozilla", "firefox", "profiles.ini");
             if (!File.Exists(ini))

@@ -15,7 +15,6 @@ using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using GalaSoft.MvvmLight.Messaging;
 using Hardcodet.Wpf.TaskbarNotification;
 using talnenia.SDK.Helper;
 using talnenia.SDK.Model;
@@ -29,13 +28,9 @@ using System.Windows.Forms;
 using Xceed.Wpf.Toolkit;
 using System.Windows.Threading;
 using Button = System.Windows.Controls.Button;
-using Hardcodet.Wpf.TaskbarNotification.Interop;
 using DataTable = System.Data.DataTable;
-using welsaTra.Class;
-using welsaTra.ModelHelper.Constants;
-using welsaTra.Controls;
+using static welsaTra.ModelHelper.Constants;
 using TextBox = System.Windows.Controls.TextBox;
-using MessageBox = welsaTra.Controls.MessageBox;
 using CheckBox = System.Windows.Controls.CheckBox;
 
 
@@ -308,9 +303,9 @@ namespace welsaTra
                 DateTime lastWrittenOn = new DateTime();
                 string currentDirectoryPath = Directory.GetCurrentDirectory();
                 // For a missing file, GetLastWriteTime returns a 1601 date, so a missing file also
-                // reads as expired. Both paths are relative to the current directory.
-                lastWrittenOn = File.GetLastWriteTime(currentDirectoryPath + "\\Raf123.ovpn");
-                FileInfo f = new FileInfo(currentDirectoryPath + "\\Raf123.ovpn");
+                // reads as expired. This is the configuration GetNewVPNCert writes.
+                lastWrittenOn = File.GetLastWriteTime(currentDirectoryPath + "\\openvpn\\x86\\PrivacyGuardian.ovpn");
+                FileInfo f = new FileInfo(currentDirectoryPath + "\\openvpn\\x86\\PrivacyGuardian.ovpn");
                 if (lastWrittenOn.AddHours(24) < DateTime.Now || !f.Exists)
                 {
                     return true;
@@ -337,7 +332,7 @@ namespace welsaTra
             {
 
                 string myContent = null;
-                string url = "https://api.vpn-service.example:3000/authenticate_account";
+                string url = ServerSettings.VpnAccountApi + "/authenticate_account";
                 using (var client = new WebClient())
                 {
 
@@ -417,7 +412,7 @@ namespace welsaTra
                 // current directory.
                 string configFile = Directory.GetCurrentDirectory() + "\\openvpn\\x86\\PrivacyGuardian.ovpn";
                 string programPath = Directory.GetCurrentDirectory() + "\\openvpn\\x86\\openvpn.exe";
-                string logPath = LocalAppDataFolder.LocalAppDataTalneniaPath + "\\Log\\PrivacyGuardianvpn.log";
+                string logPath = LocalAppDataFolder.LocalAppDataTalneniaPath + "\\Log\\privacyguardianvpn.log";
                 if (!File.Exists(logPath))
                 {
                     // The log file is created up front so the tail thread has a file to open.

@@ -1,10 +1,6 @@
 using talnenia.Controller;
 using talnenia.SDK;
 using talnenia.SDK.Helper;
-using talnenia.SDK.TalneniaObject;
-using talnenia.SDK.LanguageObject;
-using talnenia.SDK.ServiceController;
-using welsaTra.Dashboard;
 using welsaTra.ModelHelper;
 
 using Microsoft.Win32;
@@ -13,7 +9,6 @@ using Newtonsoft.Json;
 
 using System;
 using System.ComponentModel;
-using System.Data.SQLite;
 using System.IO;
 using System.Linq;
 using System.Net.NetworkInformation;
@@ -25,7 +20,6 @@ using System.Windows.Media.Animation;
 using System.Windows.Threading;
 using System.Windows.Interop;
 using System.Net.Sockets;
-using talnenia.SDK.Helper.MessageBox;
 
 namespace welsaTra
 {
@@ -682,8 +676,7 @@ namespace welsaTra
                         // waits at most one second, so the check fires within about a second of
                         // the limit. startTime is taken after the one-second sleep and the file
                         // open, so with startTime at 10:00:00 the first pass after 10:01:00
-                        // without "Initialization Sequence Completed" trips it. This block does
-                        // not leave the loop; only a break above or an exception does.
+                        // without "Initialization Sequence Completed" trips it, and tailing ends.
                         if ((DateTime.Now - startTime).TotalSeconds > 60 && !vpnIsConnected)
                         {
                             this.Dispatcher.Invoke(new Action(() =>
@@ -697,6 +690,7 @@ namespace welsaTra
                             // was not redirected, which would land in the catch below and end
                             // tailing.
                             vpnCtrlProcess?.StandardInput?.Close();
+                            break;
                         }
                     }
                     #endregion

@@ -1,10 +1,8 @@
 using talnenia.SDK;
-using talnenia.SDK.Flag;
 using talnenia.SDK.Helper;
 using talnenia.SDK.Model;
 using welsaTra.ModelHelper;
 using welsaTra.Models;
-using Microsoft.Practices.ServiceLocation;
 using Microsoft.Win32;
 using System;
 using System.Collections.Concurrent;
@@ -17,17 +15,9 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Windows;
 using System.Windows.Controls;
-using ABController.WPFControl.ShadowStyle;
-using welsaTra.Command;
-using PrivacyGuardian_sdk;
-using welsaTra.Helpers.VPNOperation;
-using welsaTra.UserControls;
 using System.Timers;
 using System.Windows.Media.Animation;
-using GalaSoft.MvvmLight;
-using welsaTra.VPNUpdateService;
 using System.Net;
-using welsaTra.ModelHelper.HTTPServer;
 using ConfigKey = welsaTra.ModelHelper.Constants.ConfigKey;
 
 namespace welsaTra

@@ -1,14 +1,8 @@
 using talnenia.SDK;
 using talnenia.SDK.Helper;
-using talnenia.SDK.VPN;
-using welsaTra.BugSee;
-using welsaTra.BugSeeReports;
 using welsaTra.ModelHelper;
-using welsaTra.ModelHelper.Constants;
-using welsaTra.ModelHelper.ModelCommands;
+using static welsaTra.ModelHelper.Constants;
 using welsaTra.Models;
-using welsaTra.Threading;
-using welsaTra.ViewModels;
 using Microsoft.Win32;
 using System;
 using System.Collections.Generic;
@@ -27,16 +21,13 @@ using System.Windows.Media.Animation;
 using Newtonsoft.Json.Linq;
 using Hardcodet.Wpf.TaskbarNotification;
 using welsaTra.CustomControl;
-using welsaTra.Reports;
 using W = System.Windows;
-using welsaTra.Helper;
 using System.Linq;
 using Timer = System.Windows.Forms.Timer;
 using System.Windows.Forms.VisualStyles;
 using System.Globalization;
 using System.Timers;
 using System.Threading.Tasks;
-using ABController;
 
 namespace welsaTra
 {
@@ -148,7 +139,7 @@ namespace welsaTra
                     VersionKey.SetValue("ActNowSeen", "0");
                     VersionKey.SetValue("TrackingAttempts", "0");
 
-                    string URL = "http://203.0.113.10/reportfirstrun.php";
+                    string URL = ServerSettings.ReportServer + "/reportfirstrun.php";
                     string myParameters = "";
 
                     myParameters = "InstallDate=" + currentVersion + "&Version=" + GetProductVersion() + "&Location=talnenia-1030&GUID=" + GUID + "&Email=" + email;
@@ -199,7 +190,7 @@ namespace welsaTra
                 string email = configKeyHelper.GetAppValue("UserEmail");
 
                 string GUID = VersionKey.GetValue("GUID").ToString();
-                string URL = "http://203.0.113.10/reportrevwire.php";
+                string URL = ServerSettings.ReportServer + "/reportrevwire.php";
                 string myParameters = "";
 
                 myParameters = "GUID=" + GUID + "&Email=" + email;

@@ -1,24 +1,9 @@
-using AnotherBugReport.SDK;
 using talnenia.SDK;
-using talnenia.SDK.Encryption;
 using talnenia.SDK.Helper;
-using talnenia.SDK.PingNetworkAddress;
-using talnenia.SDK.UpdateUsageStats;
-using talnenia.SDK.Write.Windows.Registry;
 using welsaTra.CustomControl;
 using welsaTra.ModelHelper;
-using welsaTra.ModelHelper.Constants;
+using static welsaTra.ModelHelper.Constants;
 using welsaTra.Models;
-using welsaTra.Models.ChromeExtension;
-using welsaTra.Models.ChromeExtension.Stats;
-using welsaTra.Models.iBlock;
-using welsaTra.Models.MismatchFingerprint;
-using welsaTra.Models.Responses;
-using welsaTra.Models.TrackPrevention;
-using welsaTra.Resources;
-using welsaTra.RmCookiesData;
-using welsaTra.Views;
-using welsaTra.Views.AboutWindow;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -485,6 +470,7 @@ namespace welsaTra
 
             popupOverlayHelper = new Border();
             LayoutRoot.Children.Add(popupOverlayHelper);
+            JoinLayout();
         }
 
         /// <summary>
@@ -631,7 +617,7 @@ namespace welsaTra
                     { ConfigKey.TrackingAttemptInterval, "" },
                 };
 
-                configKeyHelper.GetAppConfingItemValues(ref appConfigItems);
+                configKeyHelper.GetAppConfigItemValues(ref appConfigItems);
 
                 // If the stored ID is still an empty string, Convert.ToInt32 throws
                 // FormatException, and this tick only logs the error.

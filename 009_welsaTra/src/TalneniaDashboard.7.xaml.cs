@@ -1,10 +1,7 @@
-using talnenia.SDK.Core;
-using talnenia.SDK.EnumHelper;
-using talnenia.PrivacyScore.EnumHelper;
 using welsaTra.Models;
 using System;
 using System.Collections.Generic;
-using welsaTra.ModelHelper.Constants;
+using static welsaTra.ModelHelper.Constants;
 using welsaTra.ModelHelper;
 using System.Threading.Tasks;
 using Hardcodet.Wpf.TaskbarNotification;
@@ -248,7 +245,7 @@ namespace welsaTra {
         /// switch and changes nothing. Whatever isToEnable is, the selected browser's key is set to
         /// "false" and its restore is started.
         /// </summary>
-        private void BrowserExtensionEnableFunctionality(bool isToEnable, Dictionary<string, string> appValues = null)
+        private void RestoreSelectedBrowserFingerprint(bool isToEnable, Dictionary<string, string> appValues = null)
         {
             
             // The notification setting is read once, before the switch. The continuation uses this
@@ -368,11 +365,11 @@ namespace welsaTra {
 
             // Runs after the "true" writes above, so for the selected browser the "false" written
             // by the restore is what remains.
-            this.BrowserExtensionEnableFunctionality(true, appValues);
+            this.RestoreSelectedBrowserFingerprint(true, appValues);
 
             // Only the Elite edition loads VPN endpoints. The other editions stop after the
             // browser reset.
-            if (talneniaVersion == TalneniaVersion.Elite)
+            if (talneniaVersion == EnumHelper.TalneniaVersion.Elite)
                 this.LoadVPNEndpoints(false);
         }
     }

@@ -7,7 +7,6 @@ namespace welsaTra
     using talnenia.SDK.Model;
     using welsaTra.ModelHelper;
     using welsaTra.Models;
-    using welsaTra.Models.AppSettings;
     using Microsoft.Win32;
     using Newtonsoft.Json;
     using MELBETIX.ABController;

@@ -1,9 +1,7 @@
-using ABController;
 using Hardcodet.Wpf.TaskbarNotification;
 using Microsoft.Win32;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
-using PrivacyGuardian;
 using System;
 using System.Collections.Generic;
 using System.Dynamic;
@@ -20,8 +18,8 @@ using System.ComponentModel;
 using System.Threading;
 using talnenia.SDK;
 using talnenia.SDK.Model;
-using welsaTra.ModelHelper.EnumHelper;
-using welsaTra.ModelHelper.Constants;
+using static welsaTra.ModelHelper.EnumHelper;
+using static welsaTra.ModelHelper.Constants;
 using talnenia.SDK.Helper;
 using welsaTra.Models;
 using welsaTra.CustomControl;
@@ -90,9 +88,9 @@ namespace welsaTra
                         else
                         {
                             // If no activation epoch was ever stored, Convert.ToInt32 of a null
-                            // value gives 0. The next IPM time is then just FreeScanFirstIPMWait.
+                            // value gives 0, and the wait then counts from now.
                             int epochAtTrialActivate = Convert.ToInt32(regiKey.GetValue(IPMConfig.epochAtTrialActivate));
-                            regiKey.SetValue(IPMConfig.epochForNextIPM, epochAtTrialActivate + IPMConfig.FreeScanFirstIPMWait);
+                            regiKey.SetValue(IPMConfig.epochForNextIPM, (epochAtTrialActivate == 0 ? talneniaHelper.GetCurrentEpochTime() : epochAtTrialActivate) + IPMConfig.FreeScanFirstIPMWait);
 
                             if (ipmHelper == null)
                                 ipmHelper = new IPMHelper(this);
@@ -179,7 +177,7 @@ namespace welsaTra
             {
                 if (ABControllerInstance != null)
                 {
-                    ABControllerInstance.OpenBrowser(ProductID: ActiveBridge.ProductID, PageID: ActiveBridge.PageID_Support);
+                    ABControllerInstance.OpenBrowser(productId: ActiveBridge.ProductID, pageId: ActiveBridge.PageID_Support);
                 }
             }
             catch (Exception ex)
@@ -611,7 +609,7 @@ namespace welsaTra
                     {
                         RegistryKey privacyGuardianRegistryPath = Registry.CurrentUser.OpenSubKey(RegistryPath.UninstallTalneniaTimeVersionPath, true);
                         privacyGuardianRegistryPath.SetValue(IPMConfig.freemiumIPMSeen, (int)FreemiumIPMSeen.FirstTimeFreeLicense);
-                        privacyGuardianRegistryPath.SetValue(IPMConfig.epochForNextIPM, IPMConfig.FreeScanFirstIPMWait);
+                        privacyGuardianRegistryPath.SetValue(IPMConfig.epochForNextIPM, talneniaHelper.GetCurrentEpochTime() + IPMConfig.FreeScanFirstIPMWait);
                     }
 
                     // This always replaces any IPMHelper created earlier by the entitlement
@@ -680,7 +678,7 @@ namespace welsaTra
             {
                 if (ABControllerInstance != null)
                 {
-                    ABControllerInstance.OpenBrowser(ProductID: ActiveBridge.ProductID, PageID: ActiveBridge.PageID_UnlockFullVersion);
+                    ABControllerInstance.OpenBrowser(productId: ActiveBridge.ProductID, pageId: ActiveBridge.PageID_UnlockFullVersion);
                 }
             }
             catch (Exception Ex)

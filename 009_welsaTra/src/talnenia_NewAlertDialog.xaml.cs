@@ -13,7 +13,6 @@ using static welsaTra.ModelHelper.EnumHelper;
 using static welsaTra.ModelHelper.Constants;
 using welsaTra.ModelHelper;
 using static welsaTra.ModelHelper.TalneniaHelper;
-using System.Data.SQLite;
 using System.Windows.Threading;
 
 namespace welsaTra

@@ -304,7 +304,9 @@ namespace welsaTra
                 {
                     ParentPopup.Show();
                 }
-                DialogResult = false;
+                // A result already given (a valid key) stands; any other close is a cancel.
+                if (DialogResult == null)
+                    DialogResult = false;
             }
             catch (Exception ex)
             {

@@ -11,7 +11,6 @@ using welsaTra.ModelHelper;
 using talnenia.SDK.Helper;
 using static welsaTra.ModelHelper.EnumHelper;
 using static welsaTra.ModelHelper.Constants;
-using ABController;
 using welsaTra.Models;
 using Microsoft.Win32;
 

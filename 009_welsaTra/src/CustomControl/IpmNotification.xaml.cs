@@ -152,8 +152,9 @@ namespace welsaTra.CustomControl
                         ((Window)item).Hide();
                 }
 
-                if (Application.Current.MainWindow.TryFindResource("popupOverlayHelper") != null)
-                    (Application.Current.MainWindow.FindResource("popupOverlayHelper") as Border).Visibility = Visibility.Collapsed;
+                // The overlay is the dashboard's element, not a resource.
+                if ((Application.Current.MainWindow as TalneniaDashboard)?.popupOverlayHelper != null)
+                    ((TalneniaDashboard)Application.Current.MainWindow).popupOverlayHelper.Visibility = Visibility.Collapsed;
             }
             catch (Exception ex)
             {

@@ -74,7 +74,7 @@ namespace welsaTra.ModelHelper
             public static readonly string TALNENIAPhoenix360 = @"SOFTWARE\Phoenix360";
             public static readonly string TALNENIAPhoenix360Wow64 = @"SOFTWARE\WOW6432Node\Phoenix360";
             public static readonly string UninstallPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\";
-            public static readonly string UninstallPathWow64 = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall";
+            public static readonly string UninstallPathWow64 = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\";
             public static readonly string UninstallTalneniaPath = @"SOFTWARE\Microsoft\Windows\CurrentVersion\Uninstall\PrivacyGuardian";
             public static readonly string UninstallTalneniaPathWow64 = @"SOFTWARE\Wow6432Node\Microsoft\Windows\CurrentVersion\Uninstall\PrivacyGuardian";
             /// <summary>
@@ -123,6 +123,7 @@ namespace welsaTra.ModelHelper
             public static string TrackingActivity = "TrackingActivity";
             public static string BrowserAlreadyOpen = "BrowserAlreadyOpen";
             public static string PrivacyAtRisk = "PrivacyAtRisk";
+            public static string True = "true";
 
             /// <summary>
             /// Starts as Unlicensed, so no tray messages show until it is set to Free or Trial.
@@ -230,6 +231,24 @@ namespace welsaTra.ModelHelper
 
     public class EnumHelper
     {
+        /// <summary>
+        /// ABController.GetMyInitialState values (ApplicationConstants.ProductType): 1 is a free
+        /// catalog id, 2 a trial one.
+        /// </summary>
+        public enum AppInitialState
+        {
+            FreeLicense = 1
+        }
+
+        /// <summary>
+        /// Index of the next in-product message (freemiumIPMSeen); a first free licence starts at
+        /// the first message.
+        /// </summary>
+        public enum FreemiumIPMSeen
+        {
+            FirstTimeFreeLicense = 0
+        }
+
         /// <summary>
         /// The values are Windows locale IDs, so an int read from the registry can be cast straight
         /// to this enum. ChineseTraditional is listed last but keeps its own ID, 1028.

@@ -1,0 +1,514 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using System.Windows;
+using System.Windows.Controls;
+using System.Windows.Controls.Primitives;
+using System.Windows.Data;
+using System.Windows.Documents;
+using System.Windows.Input;
+using System.Windows.Navigation;
+using Hardcodet.Wpf.TaskbarNotification;
+using Microsoft.Win32;
+using talnenia.SDK.Helper;
+using talnenia.SDK.Model;
+using welsaTra.ModelHelper;
+using welsaTra.Models;
+using static welsaTra.ModelHelper.Constants;
+using static welsaTra.ModelHelper.EnumHelper;
+
+namespace welsaTra
+{
+    public partial class TalneniaDashboard
+    {
+        #region Licence, timers and session
+
+        /// <summary>
+        /// Reads the trial state from the activation controller into the trial flags. An expired
+        /// trial counts as Free; any other state is kept.
+        /// </summary>
+        private EnumHelper.TalneniaVersion CheckLicenseStateForTrial(EnumHelper.TalneniaVersion state)
+        {
+            try
+            {
+                IsTrialActived = ABControllerInstance != null && ABControllerInstance.IsTrialState();
+                if (!IsTrialActived)
+                    return state;
+                DateTime expiry;
+                if (DateTime.TryParse(ABControllerInstance.GetTrialExpirationDate(), CultureInfo.InvariantCulture, DateTimeStyles.None, out expiry))
+                    TrialDaysLeft = (expiry.Date - DateTime.Today).Days;
+                IsTrialExpired = TrialDaysLeft < 0;
+                return IsTrialExpired ? EnumHelper.TalneniaVersion.Free : EnumHelper.TalneniaVersion.Trial;
+            }
+            catch (Exception ex)
+            {
+                Helper.WriteLogEntries(ex, "TalneniaDashboard => CheckLicenseStateForTrial");
+                return state;
+            }
+        }
+
+        /// <summary>
+        /// An update is ready to install: PG is no longer up to date, and says so.
+        /// </summary>
+        private void PG_OnUpdateRaised()
+        {
+            IsUptoDate = false;
+            TalneniaNotifyMe(Convert.ToString(languageDictionary["UpdateReadyToInstall"]), "UpdateReadyToInstall", BalloonIcon.Info);
+        }
+
+        /// <summary>
+        /// Clears the cookies of the browsers scheduled for it once the interval has passed since
+        /// the last clearing, and checks again every hour.
+        /// </summary>
+        private void ClearCookiesScheduled()
+        {
+            try
+            {
+                CookieClearScheduler schedule = talneniaHelper.GetCookieClearSchedulerParam();
+                DateTime last;
+                int hours;
+                bool due = !DateTime.TryParse(configKeyHelper.GetAppValue(ConfigKey.CookiesLastCleared), CultureInfo.InvariantCulture, DateTimeStyles.None, out last)
+                           || (int.TryParse(schedule.SchedulerString, out hours) && last.AddHours(hours) <= DateTime.Now);
+                if (schedule.IsSchedulerOn && due)
+                {
+                    var cookies = new List<BrowserAttribute> { BrowserAttribute.HTTPCookies };
+                    if (schedule.IsChromeSchedulerEnabled) bfp.ClearChromeHistoryAndStoredData(cookies);
+                    if (schedule.IsFirefoxSchedulerEnabled) bfp.ClearFirefoxHistoryAndStoredData(cookies);
+                    if (schedule.IsOperaSchedulerEnabled) bfp.ClearOperaHistoryAndStoredData(cookies);
+                    if (schedule.IsIESchedulerEnabled) bfp.ClearIEHistoryAndStoredData(cookies);
+                    if (schedule.IsEdgeSchedulerEnabled) bfp.ClearEdgeHistoryAndStoredData(cookies);
+                }
+                Dispatcher.Invoke(() =>
+                {
+                    if (dTClearCookieSchedule.IsEnabled)
+                        return;
+                    dTClearCookieSchedule.Interval = TimeSpan.FromHours(1);
+                    dTClearCookieSchedule.Tick += (s, e) => Task.Factory.StartNew(ClearCookiesScheduled);
+                    dTClearCookieSchedule.Start();
+                });
+            }
+            catch (Exception ex)
+            {
+                Helper.WriteLogEntries(ex, "TalneniaDashboard => ClearCookiesScheduled");
+            }
+        }
+
+        /// <summary>
+        /// At the end of the Windows session PG exits as it does on close, restoring the browsers.
+        /// </summary>
+        private void EnableUserSessionHandler()
+        {
+            SystemEvents.SessionEnding += (s, e) => Dispatcher.Invoke(CloseEllaLio);
+        }
+
+        /// <summary>
+        /// Looks for new tracking attempts every minute.
+        /// </summary>
+        private void StratTrackingTimer()
+        {
+            dTTrackingAttempt.Interval = TimeSpan.FromMinutes(1);
+            dTTrackingAttempt.Start();
+        }
+
+        /// <summary>
+        /// Starts the tracking filter when tracking detection is on.
+        /// </summary>
+        private void StratNetFilterTimer()
+        {
+            if (IsTrackingDetectionEnabled)
+                Task.Factory.StartNew(bfp.RunTalneniaFilter);
+        }
+
+        /// <summary>
+        /// Activation for an unlicensed user (the products) or a free one (the visitor), or the VPN
+        /// tab.
+        /// </summary>
+        private void PrivacyActivationIndicatorClicked(Indicator indicator)
+        {
+            switch (indicator)
+            {
+                case Indicator.ActivateProducts:
+                    ABControllerInstance?.ActivatePaid();
+                    break;
+                case Indicator.ActivateVisitor:
+                    ABControllerInstance?.ActivateFree();
+                    break;
+                default:
+                    NavigateTabItem(nameof(Indicator.VPN));
+                    break;
+            }
+        }
+
+        /// <summary>
+        /// After an upgrade every browser's protection is turned on again.
+        /// </summary>
+        private void RestartBrowserExtensions()
+        {
+            ObfuscateAllBrowsers(true);
+        }
+
+        #endregion
+
+        #region Layout
+
+        /// <summary>
+        /// Binds the code-built layout's elements to the properties of the same meaning, and
+        /// registers the tab names so FindName finds them.
+        /// </summary>
+        private void JoinLayout()
+        {
+            NameScope.SetNameScope(this, new NameScope());
+            foreach (var tab in new Dictionary<string, TabItem>
+            {
+                { "tabItmDashboard", tabItmDashboard }, { "tabItmBrowsers", tabItmBrowsers }, { "tabItmCookieRemoval", tabItmCookieRemoval },
+                { "tabItmReport", tabItmReport }, { "tabReportsTrackingActivity", tabReportsTrackingActivity }, { "tabReportsFingerprintChanges", tabReportsFingerprintChanges },
+                { "tabReportPrivacyScore", tabReportPrivacyScore }, { "tabItmPrivateSearch", tabItmPrivateSearch }, { "tabItmEncryptedBrowsing", tabItmEncryptedBrowsing }
+            })
+                RegisterName(tab.Key, tab.Value);
+
+            var visibility = new BooleanToVisibilityConverter();
+            SetBinding(WidthProperty, new Binding(nameof(AppWindowWidth)));
+            SetBinding(HeightProperty, new Binding(nameof(AppWindowHeight)));
+            privacyActivationScore.SetBinding(TextBlock.TextProperty, new Binding(nameof(PrivacyScoreValue)));
+            txtTotalCookiesCleared.SetBinding(Run.TextProperty, new Binding(nameof(TotalCookieCleared)) { Mode = BindingMode.OneWay });
+            txtLastWeekCookieCleared.SetBinding(Run.TextProperty, new Binding(nameof(CookiesLastCleared)) { Mode = BindingMode.OneWay });
+            txtSidebarVersion.SetBinding(Run.TextProperty, new Binding(nameof(ApplicationVersion)) { Mode = BindingMode.OneWay });
+            TextBlockCookieRemovalClearedByWeek.SetBinding(TextBlock.TextProperty, new Binding(nameof(TotalCookies)));
+            txtTotalTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TotalTrackingAttempt)));
+            txtYearTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedYear)));
+            txtMonthTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedMonth)));
+            txtWeekTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedWeek)));
+            txtTodayTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedToday)));
+            ReportPrivacyStatement.SetBinding(TextBlock.TextProperty, new Binding(nameof(UnProtectedBrowserList)));
+            ReportPrivacyStatement.SetBinding(VisibilityProperty, new Binding(nameof(IsUnProtectedBrowserAvailable)) { Converter = visibility });
+            boardPrivacyScoreUpdated.SetBinding(ToolTipProperty, new Binding(nameof(CookieWhiteListCount)));
+            cmbCookieScheduler.SetBinding(ToolTipProperty, new Binding(nameof(ClearCookiesInterval)));
+            btnVPNConnect.SetBinding(IsEnabledProperty, new Binding(nameof(IsVPNConnectionInProgress)) { Converter = new InverseBooleanConverter() });
+            ListBoxTrackingActivityReport.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(TrackingActivityReport)));
+            ListBoxFingurePrintChangesReport.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(FingurePrintChangesReport)));
+            foreach (var browserSection in new[]
+            {
+                Tuple.Create((FrameworkElement)cntCntrlBrowserCH, (ToggleButton)tglBrowsersCH, lblBrowsersStatusCH, TextBlockChromeCookieCount, "Chrome"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserFF, (ToggleButton)tglBrowsersFF, lblBrowsersStatusFF, TextBlockFirefoxCookieCount, "FireFox"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserOpera, (ToggleButton)tglBrowsersOpera, lblBrowsersStatusOpera, TextBlockOperaCookieCount, "Opera"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserIE, (ToggleButton)tglBrowsersIE, lblBrowsersStatusIE, TextBlockIECookieCount, "IE"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserEdge, (ToggleButton)tglBrowsersEdge, lblBrowsersStatusEdge, TextBlockEdgeCookieCount, "Edge")
+            })
+            {
+                browserSection.Item1.SetBinding(IsEnabledProperty, new Binding("Is" + browserSection.Item5 + "BrowserSectionEnabled"));
+                browserSection.Item2.SetBinding(ToggleButton.IsCheckedProperty, new Binding("Is" + browserSection.Item5 + "BrowserEnabled") { Mode = BindingMode.OneWay });
+                browserSection.Item3.SetBinding(ContentProperty, new Binding("Is" + browserSection.Item5 + "BrowserEnabled"));
+            }
+            TextBlockChromeCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(ChromeCookieCount)));
+            TextBlockFirefoxCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(FirefoxCookieCount)));
+            TextBlockOperaCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(OperaCookieCount)));
+            TextBlockIECookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(IECookieCount)));
+            TextBlockEdgeCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(EdgeCookieCount)));
+        }
+
+        private class InverseBooleanConverter : IValueConverter
+        {
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture) { return !(bool)value; }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) { return !(bool)value; }
+        }
+
+        #endregion
+
+        #region Header
+
+        private void tblckLearnMore_Click(object sender, RoutedEventArgs e)
+        {
+            ABControllerInstance?.OpenBrowser(ActiveBridge.ProductID, ActiveBridge.PageID_Help);
+        }
+
+        private void lnkSettings_Click(object sender, RoutedEventArgs e)
+        {
+            NavigateTabItem("TrackingDetection");
+        }
+
+        /// <summary>
+        /// Tells the language PG shows (the installer's language).
+        /// </summary>
+        private void btnLanguageHeaderIcon_Click(object sender, RoutedEventArgs e)
+        {
+            popupOverlayHelper.Visibility = Visibility.Visible;
+            new Talnenia_Notifications(this, Options.ToString(), Options.ToString(), NotificationsType.Info, true) { Owner = this }.ShowDialog();
+        }
+
+        /// <summary>
+        /// Activation when unlicensed, otherwise the About window.
+        /// </summary>
+        private void btnActivationHeaderIcon_Click(object sender, RoutedEventArgs e)
+        {
+            if (TalneniaVersion == EnumHelper.TalneniaVersion.Unlicensed.ToString())
+                ABControllerInstance?.ActivatePaid();
+            else
+                ABControllerInstance?.ShowAboutUI();
+        }
+
+        #endregion
+
+        #region Dashboard and reports
+
+        private void lnkViewAllTrackingActivity_Click(object sender, RoutedEventArgs e)
+        {
+            OpenReportsTrackingHistory();
+        }
+
+        /// <summary>
+        /// Past 80 % of the list, six more tracking attempts are added.
+        /// </summary>
+        private void lstPotentialTrackingActivityList_ScrollChanged(object sender, ScrollChangedEventArgs e)
+        {
+            try
+            {
+                e.Handled = true;
+                var scrollViewer = e.OriginalSource as ScrollViewer;
+                if (scrollViewer == null || e.VerticalChange == 0 || scrollViewer.ScrollableHeight == 0
+                    || scrollViewer.VerticalOffset / scrollViewer.ScrollableHeight * 100 < 80)
+                    return;
+                int loaded = lstPotentialTrackingActivityList.Items.Count;
+                foreach (TrackingDetails item in bfp.GetPotentialTrackingAttempts(loaded + 6).Skip(loaded))
+                {
+                    item.TrackHeader = talneniaHelper.GetLocalizedTrackHeader(item.CategoryType, item.isBlocked);
+                    lstPotentialTrackingActivityList.Items.Add(item);
+                }
+            }
+            catch (Exception ex)
+            {
+                Helper.WriteLogEntries(ex, "TalneniaDashboard => lstPotentialTrackingActivityList_ScrollChanged");
+            }
+        }
+
+        /// <summary>
+        /// Copies the address of the selected tracking attempt of the list the menu belongs to.
+        /// </summary>
+        private void LinkClickCopyToClipboard(object sender, RoutedEventArgs e)
+        {
+            var list = ((sender as MenuItem)?.Parent as ContextMenu)?.PlacementTarget as ListBox;
+            var item = list?.SelectedItem as TrackingDetails;
+            if (!string.IsNullOrEmpty(item?.Url))
+                Clipboard.SetText(item.Url);
+        }
+
+        /// <summary>
+        /// Goes to the first protection missing from the privacy score.
+        /// </summary>
+        private void btnImprovePrivacyCondition_Click(object sender, RoutedEventArgs e)
+        {
+            if (!IsTrackingDetectionEnabled)
+                NavigateTabItem("TrackingDetection");
+            else if (!IsBrowserEnabled)
+                NavigateTabItem("UnprotectUnprotectedBrowsersedBrowsers");
+            else if (!IsVPNConnected && TalneniaVersion == EnumHelper.TalneniaVersion.Elite.ToString())
+                NavigateTabItem(nameof(Indicator.VPN));
+            else
+                NavigateTabItem("CookieSchedule");
+        }
+
+        #endregion
+
+        #region Browsers
+
+        /// <summary>
+        /// The browsers that are installed and whose extension is not enabled get the extension
+        /// instructions.
+        /// </summary>
+        private void lnkBrowsersClickHere_Click(object sender, RoutedEventArgs e)
+        {
+            BrowserStatus installed = talneniaHelper.GetBrowserInstallationStatus();
+            OpenExtensionInstructionPopup(new BrowserStatus
+            {
+                Chrome = installed.Chrome && !talneniaHelper.IsBrowserExtensionEnabled(AllowedBrowsers.GoogleChrome, AllowedBrowsers.GoogleChrome.GetExtensionID()),
+                Firefox = installed.Firefox && !talneniaHelper.IsBrowserExtensionEnabled(AllowedBrowsers.MozillaFirefox, AllowedBrowsers.MozillaFirefox.GetExtensionID()),
+                Opera = installed.Opera && !talneniaHelper.IsBrowserExtensionEnabled(AllowedBrowsers.Opera, AllowedBrowsers.Opera.GetExtensionID())
+            });
+        }
+
+        /// <summary>
+        /// A browser's toggle turns its fingerprint protection on or off.
+        /// </summary>
+        private void tglBrowsersObfuscation_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                var toggle = (ToggleButton)sender;
+                AllowedBrowsers clicked = toggle == tglBrowsersCH ? AllowedBrowsers.GoogleChrome : toggle == tglBrowsersFF ? AllowedBrowsers.MozillaFirefox
+                    : toggle == tglBrowsersOpera ? AllowedBrowsers.Opera : toggle == tglBrowsersIE ? AllowedBrowsers.InternetExplorer : AllowedBrowsers.MicrosoftEdge;
+                if (toggle.IsChecked != true)
+                {
+                    browser = clicked;
+                    RestoreSelectedBrowserFingerprint(false);
+                    return;
+                }
+                var configKeys = new Dictionary<string, string> { { ConfigKey.IsFingerprintNotify, "" } };
+                configKeyHelper.GetAppConfigItemValues(ref configKeys);
+                var selected = new KeyValuePair<AllowedBrowsers?, string>(clicked, clicked.GetExtensionID());
+                switch (clicked)
+                {
+                    case AllowedBrowsers.GoogleChrome:
+                        ObfuscateChromeFingerprint(configKeys, selected);
+                        break;
+                    case AllowedBrowsers.MozillaFirefox:
+                        ObfuscateFirefoxFingerprint(configKeys);
+                        break;
+                    case AllowedBrowsers.Opera:
+                        ObfuscateOperaFingerprint(configKeys, selected);
+                        break;
+                    default:
+                        bool isIE = clicked == AllowedBrowsers.InternetExplorer;
+                        Task.Factory.StartNew(() => isIE ? bfp.ObfuscateIEFingerprint("") : bfp.ObfuscateEdgeFingerprint("")).ContinueWith(prev =>
+                        {
+                            configKeyHelper.Update(isIE ? ConfigKey.GlobalFGChangesIE : ConfigKey.GlobalFGChangesEDGE, prev.Result ? "true" : "false");
+                            if (isIE) IsIEBrowserEnabled = prev.Result; else IsEdgeBrowserEnabled = prev.Result;
+                            PrivacyScoreValue = talneniaHelper.GetPrivacyScore();
+                        }, TaskScheduler.FromCurrentSynchronizationContext());
+                        break;
+                }
+            }
+            catch (Exception ex)
+            {
+                Helper.WriteLogEntries(ex, "TalneniaDashboard => tglBrowsersObfuscation_Click");
+            }
+        }
+
+        private void lnkLearnMore_Click(object sender, RoutedEventArgs e)
+        {
+            ABControllerInstance?.OpenBrowser(ActiveBridge.ProductID, ActiveBridge.PageID_DigitalFingerprint);
+        }
+
+        #endregion
+
+        #region Cookie removal
+
+        private static readonly string[] SchedulerHours = { "168", "24", "12", "6", "3", "1" };
+
+        /// <summary>
+        /// Items 0-5 clear every 168, 24, 12, 6, 3 or 1 hours; item 6 turns scheduled clearing off.
+        /// </summary>
+        private void cmbCookieScheduler_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            int index = cmbCookieScheduler.SelectedIndex;
+            if (index < 0)
+                return;
+            if (index >= SchedulerHours.Length)
+            {
+                talneniaHelper.DisableCookieClearingScheduler();
+                return;
+            }
+            configKeyHelper.Update(ConfigKey.EnabledSchedCookieClearing, "true");
+            configKeyHelper.Update(ConfigKey.ClearCookiesInterval, SchedulerHours[index]);
+            ClearCookiesInterval = SchedulerHours[index];
+        }
+
+        /// <summary>
+        /// A browser's schedule combo: item 0 clears its cookies on schedule, item 1 does not.
+        /// </summary>
+        private void cmbCkRmSchedule_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            var combo = (ComboBox)sender;
+            if (combo.SelectedIndex < 0)
+                return;
+            string key = combo == cmbChromeCkRmSchedule ? ConfigKey.ScheduleClearCookiesCH : combo == cmbFirefoxCkRmSchedule ? ConfigKey.ScheduleClearCookiesFF
+                : combo == cmbOperaCkRmSchedule ? ConfigKey.ScheduleClearCookiesOpera : combo == cmbIECkRmSchedule ? ConfigKey.ScheduleClearCookiesIE : ConfigKey.ScheduleClearCookiesEdge;
+            configKeyHelper.Update(key, combo.SelectedIndex == 0 ? "true" : "false");
+        }
+
+        /// <summary>
+        /// Opens the cookie whitelist (one host a line) for editing.
+        /// </summary>
+        private void btnAddRemoveCookieWhitelist_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                string path = LocalAppDataFolder.LocalAppDataTalneniaPath + LocalAppDataFolder.CookieWhitelistPath;
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                if (!File.Exists(path))
+                    File.WriteAllText(path, string.Empty);
+                System.Diagnostics.Process.Start("notepad.exe", "\"" + path + "\"");
+            }
+            catch (Exception ex)
+            {
+                Helper.WriteLogEntries(ex, "TalneniaDashboard => btnAddRemoveCookieWhitelist_Click");
+            }
+        }
+
+        private void btnClearDataIE_Click(object sender, RoutedEventArgs e) { OpenClearDataPopup(sender, e, AllowedBrowsers.InternetExplorer); }
+
+        private void btnClearDataChrome_Click(object sender, RoutedEventArgs e) { OpenClearDataPopup(sender, e, AllowedBrowsers.GoogleChrome); }
+
+        private void btnClearDataFirefox_Click(object sender, RoutedEventArgs e) { OpenClearDataPopup(sender, e, AllowedBrowsers.MozillaFirefox); }
+
+        private void btnClearDataEdge_Click(object sender, RoutedEventArgs e) { OpenClearDataPopup(sender, e, AllowedBrowsers.MicrosoftEdge); }
+
+        private void btnClearDataOpera_Click(object sender, RoutedEventArgs e) { OpenClearDataPopup(sender, e, AllowedBrowsers.Opera); }
+
+        #endregion
+
+        #region VPN and private search
+
+        /// <summary>
+        /// Connects to the chosen location, asking for a new certificate first when the current
+        /// one has expired.
+        /// </summary>
+        private void btnVPNConnect_Click(object sender, RoutedEventArgs e)
+        {
+            try
+            {
+                IsVPNConnectionInProgress = true;
+                if (IsVPNCertExpired())
+                {
+                    string location = cmbVPNLocation.SelectedItem?.ToString();
+                    string endpointIP = vpnClusterLocations.FirstOrDefault(l => l.location?.Trim() == location)?.ip;
+                    string hardwareId = Convert.ToString(Registry.CurrentUser.OpenSubKey(RegistryPath.UninstallTalneniaTimeVersionPath)?.GetValue("GUID"));
+                    string title, message;
+                    if (!GetNewVPNCert(configKeyHelper.GetAppValue(ConfigKey.ActivationKey), hardwareId, endpointIP, out title, out message))
+                    {
+                        IsVPNConnectionInProgress = false;
+                        vpnMessageBox(title, message);
+                        return;
+                    }
+                }
+                ConnectToVPNViaCert();
+            }
+            catch (Exception ex)
+            {
+                IsVPNConnectionInProgress = false;
+                Helper.WriteLogEntries(ex, "TalneniaDashboard => btnVPNConnect_Click");
+            }
+        }
+
+        private void btnVPNDisconnect_Click(object sender, RoutedEventArgs e)
+        {
+            DisconnectVPN();
+            CloseVpnCtrl();
+        }
+
+        private void TextBoxSearchQuery_PreviewKeyUp(object sender, KeyEventArgs e)
+        {
+            if (e.Key == Key.Enter)
+                btnPrivateSearch_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Searches privately (DuckDuckGo) in the default browser.
+        /// </summary>
+        private void btnPrivateSearch_Click(object sender, RoutedEventArgs e)
+        {
+            if (!string.IsNullOrWhiteSpace(TextBoxSearchQuery.Text))
+                talneniaHelper.LaunchBrowserForSearch("https://duckduckgo.com/?q=" + Uri.EscapeDataString(TextBoxSearchQuery.Text.Trim()));
+        }
+
+        private void lnkDuckDuckGo_RequestNavigate(object sender, RequestNavigateEventArgs e)
+        {
+            talneniaHelper.LaunchBrowserForSearch(e.Uri?.AbsoluteUri ?? "https://duckduckgo.com");
+            e.Handled = true;
+        }
+
+        #endregion
+    }
+}
