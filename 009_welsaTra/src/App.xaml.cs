@@ -35,6 +35,13 @@ namespace talnenia
 
             var dashboard = new TalneniaDashboard();
             MainWindow = dashboard;
+            // The window closes to the tray; a double-click on the tray icon brings it back.
+            ((Hardcodet.Wpf.TaskbarNotification.TaskbarIcon)Resources["NotifyIcon"]).TrayMouseDoubleClick += (s, args) =>
+            {
+                dashboard.Show();
+                dashboard.WindowState = WindowState.Normal;
+                dashboard.Activate();
+            };
             ShutdownMode = ShutdownMode.OnExplicitShutdown;
             if (!dashboard.IsMinimizedAtStart && Array.IndexOf(Args, "-minimizedBoot") < 0)
                 dashboard.Show();

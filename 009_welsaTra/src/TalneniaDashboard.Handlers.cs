@@ -41,6 +41,8 @@ namespace welsaTra
                 if (DateTime.TryParse(ABControllerInstance.GetTrialExpirationDate(), CultureInfo.InvariantCulture, DateTimeStyles.None, out expiry))
                     TrialDaysLeft = (expiry.Date - DateTime.Today).Days;
                 IsTrialExpired = TrialDaysLeft < 0;
+                if (IsTrialExpired)
+                    Dispatcher.Invoke(() => { if (!dTExpiredBalloonPop.IsEnabled) StartExpiredBalloon(); });
                 return IsTrialExpired ? EnumHelper.TalneniaVersion.Free : EnumHelper.TalneniaVersion.Trial;
             }
             catch (Exception ex)
@@ -48,6 +50,28 @@ namespace welsaTra
                 Helper.WriteLogEntries(ex, "TalneniaDashboard => CheckLicenseStateForTrial");
                 return state;
             }
+        }
+
+        /// <summary>
+        /// When the last activation failed, the alert shows its error code (to copy) and where to
+        /// buy a new key.
+        /// </summary>
+        private void ShowActivationError()
+        {
+            int errorCode = ABControllerInstance?.GetActivationErrorCode() ?? 0;
+            if (errorCode == 0)
+                return;
+            Dispatcher.Invoke(() => new Talnenia_NewAlertDialog(this, this, new AlertDialogRequest
+            {
+                Title = Convert.ToString(languageDictionary["Alert"]),
+                Description = Convert.ToString(languageDictionary["ActivationFailed"]),
+                PurchaseURL = "PurchaseURL3",
+                CloseVisible = true,
+                PrimaryBtnContent = Convert.ToString(languageDictionary["CopyErrorCode"]),
+                PrimaryBtnVisible = true,
+                ErrorCode = errorCode.ToString(),
+                Operation = AlertDialogOperationType.CopyErrorCode
+            }) { Owner = this }.ShowDialog());
         }
 
         /// <summary>

@@ -47,6 +47,7 @@ namespace welsaTra
                     });
                 TalneniaVersion entitleState = ModelHelper.EnumHelper.TalneniaVersion.Unlicensed;
                 bool restartBrowserExtensions = false;
+                ShowActivationError();
                 try
                 {
                     entitleState = (TalneniaVersion)ABControllerInstance.GetEntitlementState();
