@@ -36,21 +36,6 @@ namespace talnenia.Tests
             return path;
         }
 
-        private static string Database(string path, string sql)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (var connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString()))
-            {
-                connection.Open();
-                using (SqliteCommand command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    command.ExecuteNonQuery();
-                }
-            }
-            return path;
-        }
-
         private static long Count(string path, string table)
         {
             using (var connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString()))
@@ -70,7 +55,7 @@ namespace talnenia.Tests
             string profile = Path.Combine(places.LocalAppData, "Google", "Chrome", "User Data", "Default");
             string history = File(Path.Combine(profile, "History"));
             string cache = File(Path.Combine(profile, "Cache", "data_0"));
-            string cookies = Database(Path.Combine(profile, "Cookies"), "CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('a.com'), ('b.com')");
+            string cookies = TestPlaces.Database(Path.Combine(profile, "Cookies"), "CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('a.com'), ('b.com')");
             Registry.CurrentUser.CreateSubKey(CountKey).SetValue("TotalCookieClears", "4");
 
             Assert.True(sdk.ClearChromeHistoryAndStoredData(new List<BrowserAttribute> { BrowserAttribute.HttpCookies }));
@@ -96,9 +81,9 @@ namespace talnenia.Tests
             File(Path.Combine(firefox, "profiles.ini"),
                 "[Profile1]\nName=other\nPath=Profiles/other.default\n\n[Profile0]\nName=default\nPath=Profiles/abc.default\nDefault=1\n");
             string roaming = Path.Combine(firefox, "Profiles", "abc.default");
-            string cookies = Database(Path.Combine(roaming, "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a.com')");
-            string otherCookies = Database(Path.Combine(firefox, "Profiles", "other.default", "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a.com')");
-            string placesDb = Database(Path.Combine(roaming, "places.sqlite"),
+            string cookies = TestPlaces.Database(Path.Combine(roaming, "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a.com')");
+            string otherCookies = TestPlaces.Database(Path.Combine(firefox, "Profiles", "other.default", "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a.com')");
+            string placesDb = TestPlaces.Database(Path.Combine(roaming, "places.sqlite"),
                 "CREATE TABLE moz_places (id INTEGER); CREATE TABLE moz_historyvisits (place_id INTEGER); CREATE TABLE moz_bookmarks (fk INTEGER);" +
                 "INSERT INTO moz_places VALUES (1), (2); INSERT INTO moz_historyvisits VALUES (1); INSERT INTO moz_bookmarks VALUES (2)");
             string cacheEntry = File(Path.Combine(places.LocalAppData, "Mozilla", "firefox", "Profiles", "abc.default", "cache2", "entry"));

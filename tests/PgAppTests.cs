@@ -50,29 +50,14 @@ namespace talnenia.Tests
             }
         }
 
-        private static string Database(string path, string sql)
-        {
-            Directory.CreateDirectory(Path.GetDirectoryName(path));
-            using (var connection = new SqliteConnection(new SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString()))
-            {
-                connection.Open();
-                using (SqliteCommand command = connection.CreateCommand())
-                {
-                    command.CommandText = sql;
-                    command.ExecuteNonQuery();
-                }
-            }
-            return path;
-        }
-
         [Fact]
         public void CookieCountsAndBrowserStatus_FromProfilesAndRegistry()
         {
-            Database(Path.Combine(places.LocalAppData, "Google", "Chrome", "User Data", "Default", "Cookies"), "CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('a'), ('b')");
+            TestPlaces.Database(Path.Combine(places.LocalAppData, "Google", "Chrome", "User Data", "Default", "Cookies"), "CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('a'), ('b')");
             string firefox = Path.Combine(places.RoamingAppData, "Mozilla", "firefox");
             Directory.CreateDirectory(firefox);
             File.WriteAllText(Path.Combine(firefox, "profiles.ini"), "[Profile0]\nPath=Profiles/p.default\nDefault=1\n");
-            Database(Path.Combine(firefox, "Profiles", "p.default", "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a'), ('b'), ('c')");
+            TestPlaces.Database(Path.Combine(firefox, "Profiles", "p.default", "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a'), ('b'), ('c')");
             Registry.CurrentUser.CreateSubKey(AppPaths + "chrome.exe").Dispose();
 
             var helper = new TalneniaHelper();

@@ -49,6 +49,24 @@ namespace talnenia.Tests
             File.Delete(Path.Combine(talnenia.Common.AppProperties.Instance.AppDataFolder, "user.db"));
         }
 
+        /// <summary>
+        /// Makes an SQLite database (a browser's store) with the given SQL.
+        /// </summary>
+        public static string Database(string path, string sql)
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(path));
+            using (var connection = new Microsoft.Data.Sqlite.SqliteConnection(new Microsoft.Data.Sqlite.SqliteConnectionStringBuilder { DataSource = path, Pooling = false }.ToString()))
+            {
+                connection.Open();
+                using (var command = connection.CreateCommand())
+                {
+                    command.CommandText = sql;
+                    command.ExecuteNonQuery();
+                }
+            }
+            return path;
+        }
+
         public static void DeleteKey(RegistryKey root, string path)
         {
             root.DeleteSubKeyTree(path, false);
