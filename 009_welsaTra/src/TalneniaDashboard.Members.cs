@@ -251,7 +251,7 @@ namespace welsaTra
             }
         }
 
-        private double _appWindowWidth, _appWindowHeight;
+        private double _appWindowWidth = 1000, _appWindowHeight = 660;
         public double AppWindowWidth { get { return _appWindowWidth; } set { Set(ref _appWindowWidth, value); } }
         public double AppWindowHeight { get { return _appWindowHeight; } set { Set(ref _appWindowHeight, value); } }
 

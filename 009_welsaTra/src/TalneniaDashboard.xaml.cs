@@ -241,6 +241,7 @@ namespace welsaTra
                     // string. TryParse then fails and leaves debugLogging false.
                     RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.RegistryPath.UninstallTalneniaTimeVersionPath, true);
                     bool.TryParse(Convert.ToString(rk?.GetValue("debugLogging")), out Constants.debugLogging);
+                    StringConstants.debugLogging = Constants.debugLogging;
                     CheckCalloutSuccess(Helper.GetEnumValueFromString<TalneniaVersion>(TalneniaVersion));
 
                     // Each task rewrites a different browser's manifest, so they can run in
