@@ -17,6 +17,37 @@ namespace talnenia.SDK
     {
         private const string AppPathsKey = @"SOFTWARE\Microsoft\Windows\CurrentVersion\App Paths\";
 
+        /// <summary>
+        /// Chrome's Default profile, in the local application data.
+        /// </summary>
+        internal static string ChromeProfileFolder
+        {
+            get { return Path.Combine(Helper.Helper.GetLocalAppDataPath(), "Google", "Chrome", "User Data", "Default"); }
+        }
+
+        /// <summary>
+        /// Opera's profile, in the roaming application data.
+        /// </summary>
+        internal static string OperaProfileFolder
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Opera Software", "Opera Stable"); }
+        }
+
+        private static string FirefoxFolder
+        {
+            get { return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Mozilla", "firefox"); }
+        }
+
+        /// <summary>
+        /// The default Firefox profile's folder in the roaming application data; null when there
+        /// is none.
+        /// </summary>
+        internal string FirefoxProfileFolder()
+        {
+            string profile = ReadFirefoxProfile();
+            return profile == null ? null : Path.Combine(FirefoxFolder, profile.Replace('/', Path.DirectorySeparatorChar));
+        }
+
         #region Clearing browsing data
 
         public bool ClearChromeHistoryAndStoredData(List<BrowserAttribute> attributes)
@@ -116,12 +147,12 @@ namespace talnenia.SDK
 
         private void ChromeHTTPCookieClear()
         {
-            ExecuteOnDatabase("Data Source=" + Path.Combine(Helper.Helper.GetLocalAppDataPath(), "Google", "Chrome", "User Data", "Default", "Cookies"), "DELETE FROM cookies");
+            ExecuteOnDatabase("Data Source=" + Path.Combine(ChromeProfileFolder, "Cookies"), "DELETE FROM cookies");
         }
 
         private void OperaHTTPCookieClear()
         {
-            ExecuteOnDatabase("Data Source=" + Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Opera Software", "Opera Stable", "Cookies"), "DELETE FROM cookies");
+            ExecuteOnDatabase("Data Source=" + Path.Combine(OperaProfileFolder, "Cookies"), "DELETE FROM cookies");
         }
 
         /// <summary>
@@ -160,9 +191,9 @@ namespace talnenia.SDK
         /// The default Firefox profile's Path from profiles.ini, e.g. "Profiles/abc.default"; null
         /// when there is none.
         /// </summary>
-        internal string ReadFirefoxProfile()
+        private string ReadFirefoxProfile()
         {
-            string ini = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Mozilla", "firefox", "profiles.ini");
+            string ini = Path.Combine(FirefoxFolder, "profiles.ini");
             if (!File.Exists(ini))
                 return null;
             string firstPath = null, defaultPath = null, currentPath = null;
@@ -295,12 +326,12 @@ namespace talnenia.SDK
 
         public bool IsChromeExtensionEnabled(string extensionId)
         {
-            return IsEnabledInPreferences(Path.Combine(Helper.Helper.GetLocalAppDataPath(), "Google", "Chrome", "User Data", "Default", "Preferences"), extensionId);
+            return IsEnabledInPreferences(Path.Combine(ChromeProfileFolder, "Preferences"), extensionId);
         }
 
         public bool IsOperaExtensionEnabled(string extensionId)
         {
-            return IsEnabledInPreferences(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Opera Software", "Opera Stable", "Preferences"), extensionId);
+            return IsEnabledInPreferences(Path.Combine(OperaProfileFolder, "Preferences"), extensionId);
         }
 
         /// <summary>
@@ -324,13 +355,12 @@ namespace talnenia.SDK
         /// </summary>
         public bool IsFirefoxExtensionEnabled(string extensionId)
         {
-            string profile = ReadFirefoxProfile();
+            string profile = FirefoxProfileFolder();
             if (profile == null)
                 return false;
             try
             {
-                string file = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Mozilla", "firefox",
-                    profile.Replace('/', Path.DirectorySeparatorChar), "extensions.json");
+                string file = Path.Combine(profile, "extensions.json");
                 JToken addons = JObject.Parse(File.ReadAllText(file))["addons"];
                 return addons != null && addons.Any(a => (string)a["id"] == extensionId && ((bool?)a["active"] ?? false));
             }
@@ -453,7 +483,7 @@ namespace talnenia.SDK
         public List<string> GetHistory()
         {
             var urls = new List<string>();
-            string file = Path.Combine(Helper.Helper.GetLocalAppDataPath(), "Google", "Chrome", "User Data", "Default", "History");
+            string file = Path.Combine(BrowserFingerprinting.ChromeProfileFolder, "History");
             if (!File.Exists(file))
                 return urls;
             var builder = new SqliteConnectionStringBuilder { DataSource = file, Mode = SqliteOpenMode.ReadOnly, Pooling = false };

@@ -245,19 +245,18 @@ namespace welsaTra.ModelHelper
 
         public int GetGoogleChromeCookieCount()
         {
-            return CountRows(Path.Combine(GetLocalAppDataPath(), "Google", "Chrome", "User Data", "Default", "Cookies"), "cookies");
+            return CountRows(Path.Combine(BrowserFingerprinting.ChromeProfileFolder, "Cookies"), "cookies");
         }
 
         public int GetOperaCookieCount()
         {
-            return CountRows(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Opera Software", "Opera Stable", "Cookies"), "cookies");
+            return CountRows(Path.Combine(BrowserFingerprinting.OperaProfileFolder, "Cookies"), "cookies");
         }
 
         public int GetMozillaFirefoxCookieCount()
         {
-            string profile = bfp.ReadFirefoxProfile();
-            return profile == null ? 0 : CountRows(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), "Mozilla", "firefox",
-                profile.Replace('/', Path.DirectorySeparatorChar), "cookies.sqlite"), "moz_cookies");
+            string profile = bfp.FirefoxProfileFolder();
+            return profile == null ? 0 : CountRows(Path.Combine(profile, "cookies.sqlite"), "moz_cookies");
         }
 
         public int GetIECookieCount()
@@ -449,16 +448,15 @@ namespace welsaTra.ModelHelper
         /// </summary>
         public bool IsExtensionInstalledForBrowser(AllowedBrowsers browser, string extensionId)
         {
-            string roaming = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
             switch (browser)
             {
                 case AllowedBrowsers.GoogleChrome:
-                    return Directory.Exists(Path.Combine(GetLocalAppDataPath(), "Google", "Chrome", "User Data", "Default", "Extensions", extensionId));
+                    return Directory.Exists(Path.Combine(BrowserFingerprinting.ChromeProfileFolder, "Extensions", extensionId));
                 case AllowedBrowsers.Opera:
-                    return Directory.Exists(Path.Combine(roaming, "Opera Software", "Opera Stable", "Extensions", extensionId));
+                    return Directory.Exists(Path.Combine(BrowserFingerprinting.OperaProfileFolder, "Extensions", extensionId));
                 case AllowedBrowsers.MozillaFirefox:
-                    string profile = bfp.ReadFirefoxProfile();
-                    return profile != null && File.Exists(Path.Combine(roaming, "Mozilla", "firefox", profile.Replace('/', Path.DirectorySeparatorChar), "extensions", extensionId + ".xpi"));
+                    string profile = bfp.FirefoxProfileFolder();
+                    return profile != null && File.Exists(Path.Combine(profile, "extensions", extensionId + ".xpi"));
                 default:
                     return true;
             }
