@@ -77,15 +77,7 @@ namespace welsaTra.ModelHelper
         /// </summary>
         public string GetCurrentVersion(string product)
         {
-            foreach (RegistryView view in new[] { RegistryView.Registry64, RegistryView.Registry32 })
-            {
-                using (RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, view).OpenSubKey(RegistryPath.UninstallPath + product))
-                {
-                    if (key?.GetValue("DisplayVersion") != null)
-                        return Convert.ToString(key.GetValue("DisplayVersion"));
-                }
-            }
-            return string.Empty;
+            return talnenia.Common.CommonUtil.GetExecutableVersion(product, product + ".exe") ?? string.Empty;
         }
 
         /// <summary>
