@@ -215,16 +215,16 @@ namespace welsaTra
             ListBoxFingurePrintChangesReport.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(FingurePrintChangesReport)));
             foreach (var browserSection in new[]
             {
-                Tuple.Create((FrameworkElement)cntCntrlBrowserCH, (ToggleButton)tglBrowsersCH, lblBrowsersStatusCH, TextBlockChromeCookieCount, "Chrome"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserFF, (ToggleButton)tglBrowsersFF, lblBrowsersStatusFF, TextBlockFirefoxCookieCount, "FireFox"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserOpera, (ToggleButton)tglBrowsersOpera, lblBrowsersStatusOpera, TextBlockOperaCookieCount, "Opera"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserIE, (ToggleButton)tglBrowsersIE, lblBrowsersStatusIE, TextBlockIECookieCount, "IE"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserEdge, (ToggleButton)tglBrowsersEdge, lblBrowsersStatusEdge, TextBlockEdgeCookieCount, "Edge")
+                Tuple.Create((FrameworkElement)cntCntrlBrowserCH, (ToggleButton)tglBrowsersCH, lblBrowsersStatusCH, "Chrome"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserFF, (ToggleButton)tglBrowsersFF, lblBrowsersStatusFF, "FireFox"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserOpera, (ToggleButton)tglBrowsersOpera, lblBrowsersStatusOpera, "Opera"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserIE, (ToggleButton)tglBrowsersIE, lblBrowsersStatusIE, "IE"),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserEdge, (ToggleButton)tglBrowsersEdge, lblBrowsersStatusEdge, "Edge")
             })
             {
-                browserSection.Item1.SetBinding(IsEnabledProperty, new Binding("Is" + browserSection.Item5 + "BrowserSectionEnabled"));
-                browserSection.Item2.SetBinding(ToggleButton.IsCheckedProperty, new Binding("Is" + browserSection.Item5 + "BrowserEnabled") { Mode = BindingMode.OneWay });
-                browserSection.Item3.SetBinding(ContentProperty, new Binding("Is" + browserSection.Item5 + "BrowserEnabled"));
+                browserSection.Item1.SetBinding(IsEnabledProperty, new Binding("Is" + browserSection.Item4 + "BrowserSectionEnabled"));
+                browserSection.Item2.SetBinding(ToggleButton.IsCheckedProperty, new Binding("Is" + browserSection.Item4 + "BrowserEnabled") { Mode = BindingMode.OneWay });
+                browserSection.Item3.SetBinding(ContentProperty, new Binding("Is" + browserSection.Item4 + "BrowserEnabled"));
             }
             TextBlockChromeCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(ChromeCookieCount)));
             TextBlockFirefoxCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(FirefoxCookieCount)));

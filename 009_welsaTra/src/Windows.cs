@@ -125,24 +125,13 @@ namespace talnenia
     /// How to finish installing the PG add-on in the Firefox window PG opened; true when the user
     /// has done it.
     /// </summary>
-    public class firefoxExtInstall2 : Window
+    public class firefoxExtInstall2 : welsaTra.TalneniaDialog
     {
         public firefoxExtInstall2()
+            : base(null, "PG for Firefox", false)
         {
-            Title = "PG for Firefox";
-            SizeToContent = SizeToContent.WidthAndHeight;
-            WindowStartupLocation = WindowStartupLocation.CenterOwner;
-            var body = new StackPanel { Margin = new Thickness(20) };
-            body.Children.Add(new TextBlock { Text = "In Firefox, choose Add to allow the PG add-on, then choose Done here.", TextWrapping = TextWrapping.Wrap, MaxWidth = 400 });
-            var buttons = new StackPanel { Orientation = Orientation.Horizontal, HorizontalAlignment = HorizontalAlignment.Right, Margin = new Thickness(0, 10, 0, 0) };
-            var done = new Button { Content = "Done", Padding = new Thickness(12, 2, 12, 2) };
-            done.Click += (s, e) => DialogResult = true;
-            var cancel = new Button { Content = "Cancel", Padding = new Thickness(12, 2, 12, 2), Margin = new Thickness(4, 0, 0, 0) };
-            cancel.Click += (s, e) => DialogResult = false;
-            buttons.Children.Add(done);
-            buttons.Children.Add(cancel);
-            body.Children.Add(buttons);
-            Content = body;
+            AddText("In Firefox, choose Add to allow the PG add-on, then choose Done here.");
+            AddButtons(Tuple.Create("Done", (bool?)true), Tuple.Create("Cancel", (bool?)false));
         }
     }
 }
