@@ -154,5 +154,19 @@ namespace talnenia.Tests
                 TestPlaces.DeleteKey(Registry.LocalMachine, chromePath);
             }
         }
+
+        [Fact]
+        public void StartPageAndThemeAreCompiledUnderTheNamesTheCodeAsksFor()
+        {
+            Func<Assembly, string[]> baml = assembly =>
+            {
+                using (var reader = new System.Resources.ResourceReader(assembly.GetManifestResourceStream(assembly.GetName().Name + ".g.resources")))
+                    return reader.Cast<System.Collections.DictionaryEntry>().Select(entry => (string)entry.Key).ToArray();
+            };
+
+            // App.xaml's StartupUri="MainWindow.xaml"; ThemeUtils' component/Themes/Theme.xaml.
+            Assert.Contains("mainwindow.baml", baml(typeof(LaunchableProducts).Assembly));
+            Assert.Contains("themes/theme.baml", baml(typeof(talnenia.Controller.ThemeUtils).Assembly));
+        }
     }
 }

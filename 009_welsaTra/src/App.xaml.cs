@@ -30,7 +30,7 @@ namespace talnenia
             Args = e.Args;
             Options = InstallerLanguage();
             // Only the English texts ship; every language reads them.
-            languageDictionary = new ResourceDictionary { Source = new Uri("pack://application:,,,/PrivacyGuardianApplication;component/src/Languages/English.xaml") };
+            languageDictionary = new ResourceDictionary { Source = new Uri("pack://application:,,,/PrivacyGuardianApplication;component/Languages/English.xaml") };
             Constants.Dictionary.LanguageDictionary = languageDictionary;
 
             var dashboard = new TalneniaDashboard();
