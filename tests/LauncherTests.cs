@@ -1,5 +1,6 @@
 using System;
 using System.Diagnostics;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -109,13 +110,14 @@ namespace talnenia.Tests
 
             var products = NewProducts();
             products.UpdateProductsInfo();
+            products.UpdateProductsInfo();
 
             LaunchableProduct bp = products.GetProductByName(CommonConstants.ByePass);
             Assert.Equal(LaunchableProductState.Installed, bp.State);
             Assert.Equal(new[] { WebBrowsers.FireFox }, bp.AssociatedWebBrowsers.ToArray());
 
+            // A refresh of the same list after the extension was removed.
             Directory.Delete(Path.Combine(places.RoamingAppData, CommonConstants.BP_FF_LOCATION), true);
-            products = NewProducts();
             products.UpdateProductsInfo();
             Assert.Equal(LaunchableProductState.NotInstalled, products.GetProductByName(CommonConstants.ByePass).State);
         }
@@ -167,6 +169,27 @@ namespace talnenia.Tests
             // App.xaml's StartupUri="MainWindow.xaml"; ThemeUtils' component/Themes/Theme.xaml.
             Assert.Contains("mainwindow.baml", baml(typeof(LaunchableProducts).Assembly));
             Assert.Contains("themes/theme.baml", baml(typeof(talnenia.Controller.ThemeUtils).Assembly));
+        }
+
+        [Fact]
+        public void WindowPosition_RoundTripsAsWholeNumbersInAnyCulture()
+        {
+            Type utils = typeof(LaunchableProducts).Assembly.GetType("Phoenix360.AP_Utils");
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            Registry.LocalMachine.CreateSubKey(ApplicationConstants.AppRegistryRootPath).Dispose();
+            try
+            {
+                CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+                utils.GetMethod("SetWindowPosition").Invoke(null, new object[] { new System.Windows.Point(120.6, 340) });
+
+                Assert.Equal(new System.Windows.Point(121, 340), utils.GetMethod("GetWindowSavedLocation").Invoke(null, null));
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+                using (RegistryKey key = Registry.LocalMachine.OpenSubKey(ApplicationConstants.AppRegistryRootPath, true))
+                    key.DeleteValue(ApplicationConstants.APWindowPosition, false);
+            }
         }
     }
 }

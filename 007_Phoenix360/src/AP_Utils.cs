@@ -88,7 +88,7 @@ namespace Phoenix360
                 {
                     // Expects two integers as "x,y", e.g. "120,340" gives (120, 340). Fractional
                     // or incomplete text throws and gives the default.
-                    var Location   = position.Split(',').Select(int.Parse).ToList();
+                    var Location   = position.Split(',').Select(text => int.Parse(text, System.Globalization.CultureInfo.InvariantCulture)).ToList();
                     savedPosition.X = Location[0];
                     savedPosition.Y = Location[1];
                 }
@@ -106,7 +106,7 @@ namespace Phoenix360
         public static void SetWindowPosition(Point position)
         {
             string strLocationCordinates;
-            strLocationCordinates = position.ToString();
+            strLocationCordinates = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0},{1:0}", position.X, position.Y);
 
             using (RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
             using (RegistryKey key1 = key.OpenSubKey(ApplicationConstants.AppRegistryRootPath, true))

@@ -56,10 +56,9 @@ namespace Phoenix360
                 if (Products[i].Name.Equals(CommonConstants.ByePass))
                 {
                     //Check with installed browser
+                    Products[i].AssociatedWebBrowsers.Clear();
                     if (CommonUtil.IsByePassInstalled(WebBrowsers.Chrome))
                     {
-                        // The list is not cleared here, so each call appends again. Only Count > 0
-                        // is used to decide installed.
                         Products[i].AssociatedWebBrowsers.Add(WebBrowsers.Chrome);
                     }
                     if (CommonUtil.IsByePassInstalled(WebBrowsers.FireFox))
