@@ -20,6 +20,24 @@ namespace talnenia.Tests
         }
 
         [Fact]
+        public void ReleaseInstance_TheLastReferenceFreesTheInstance()
+        {
+            var flags = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+            System.Reflection.FieldInfo instance = typeof(SDKModel).GetField("instance", flags);
+            object manager = instance.GetValue(null);
+            typeof(SDKModel).GetMethod("AddRefInstance", flags).Invoke(null, null);
+            try
+            {
+                SDKModel.ReleaseInstance();
+                Assert.Null(instance.GetValue(null));
+            }
+            finally
+            {
+                instance.SetValue(null, manager);
+            }
+        }
+
+        [Fact]
         public void Tools_ComeFromTheServiceMetadata()
         {
 

@@ -140,8 +140,9 @@ namespace talnenia.SDKModels
                         // The ToolManager getter takes syncRoot again on this thread, which
                         // Monitor allows. Because instance is still non-null, it returns the
                         // existing object without starting anything. FinalReleaseComObject drops
-                        // every runtime-callable-wrapper reference at once.
-                        Marshal.FinalReleaseComObject(ToolManager);
+                        // every runtime-callable-wrapper reference at once, for a COM object.
+                        if (Marshal.IsComObject(ToolManager))
+                            Marshal.FinalReleaseComObject(ToolManager);
                         instance = null;
 
                     }

@@ -152,12 +152,18 @@ namespace talnenia.SDK.Interop
 
     /// <summary>
     /// The service executable. Here the tool manager runs in the caller's process, so the
-    /// service has nothing to host and ends at once.
+    /// service has nothing to host: like the COM server it stands in for, it runs a message loop
+    /// (so its starter's WaitForInputIdle returns), and it ends by itself a short while later.
     /// </summary>
     internal static class Program
     {
+        [STAThread]
         private static void Main()
         {
+            var timer = new System.Windows.Forms.Timer { Interval = 10000 };
+            timer.Tick += (sender, e) => System.Windows.Forms.Application.Exit();
+            timer.Start();
+            System.Windows.Forms.Application.Run();
         }
     }
 }
