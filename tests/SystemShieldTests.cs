@@ -60,6 +60,21 @@ namespace talnenia.Tests
         }
 
         [Fact]
+        public void Quarantine_AnActionLeavesNothingSelected()
+        {
+            var quarantine = new SSQuarantineViewModel(events);
+            quarantine.SSModels = new ObservableCollection<SSQuarantineModel> { new SSQuarantineModel { Name = "gone" } };
+            quarantine.SelectAllItems = true;
+            quarantine.IsItemSelected = true;
+            UserData.DeleteDontPromptAgainChecked = true;
+
+            quarantine.ActionSelectedIndex = 0; // Delete
+
+            Assert.False(quarantine.IsItemSelected);
+            Assert.False(quarantine.SelectAllItems);
+        }
+
+        [Fact]
         public void QuarantineSort_ByEachCaptionAlternatingDirection()
         {
             var quarantine = new SSQuarantineViewModel(events);

@@ -9,7 +9,7 @@ using talnenia.Controller;
 namespace SM.SystemShield
 {
     /// <summary>
-    /// The System Shield rows of the user history, newest first.
+    /// The SS rows of the user history, newest first.
     /// </summary>
     [Export("SSHistoryControl")]
     [PartCreationPolicy(CreationPolicy.NonShared)]

@@ -17,7 +17,7 @@ namespace SM.SystemShield.ViewModels
         private Dictionary<SSQuarantineModel, CVSEQuarantineObject> quarantinedItems = new Dictionary<SSQuarantineModel, CVSEQuarantineObject>();
 
         /// <summary>
-        /// Lists the engine's quarantine into SSModels.
+        /// Lists the engine's quarantine into SSModels, with no row selected.
         /// </summary>
         private void StartAVQuarantine()
         {
@@ -39,6 +39,10 @@ namespace SM.SystemShield.ViewModels
             }
             quarantinedItems = items;
             SSModels = models;
+            // A new listing has nothing selected.
+            m_SelectedItemCount = 0;
+            IsItemSelected = false;
+            SelectAllItems = false;
         }
 
         /// <summary>

@@ -274,6 +274,8 @@ namespace SM.SystemShield.ViewModels
 
             if (scanPath == null) return;
 
+            // Set before the task starts, so a second load event meanwhile starts no second scan.
+            IsInProgress = true;
             try
             {
 
@@ -465,13 +467,13 @@ namespace SM.SystemShield.ViewModels
 
 
                 // The scan is started through Task.Run, so this handler can run off the UI thread.
-                // The bound collection is changed only on the dispatcher. The lambda reads the
-                // ssModel field when it runs.
+                // The bound collection is changed only on the dispatcher, with this detection's row.
+                SSModel row = this.ssModel;
                 Application.Current.Dispatcher.BeginInvoke(new Action(() =>
                 {
 
 
-                    this.SSModels.Add(this.ssModel);
+                    this.SSModels.Add(row);
 
 
                 }));

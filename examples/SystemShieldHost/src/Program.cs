@@ -1,8 +1,8 @@
-// Example: the host's part for the SM System Shield module and no more. A MEF container over the
+// Example: the host's part for the SM module SS and no more. A MEF container over the
 // module and talnenia.Infrastructure, an event aggregator, a window that shows the view that
 // AppContext.DisplayView asks for, and buttons that publish the events starting a scan, the
-// quarantine and the history. Without an SM licence with System Shield, every view model stops at
-// its licence check.
+// quarantine and the history. Without an SM licence with the SystemShield feature, every view model
+// stops at its licence check.
 using System;
 using System.ComponentModel.Composition;
 using System.ComponentModel.Composition.Hosting;
@@ -10,6 +10,7 @@ using System.Windows;
 using System.Windows.Controls;
 using Microsoft.Practices.Prism.Events;
 using Microsoft.Practices.Prism.Modularity;
+using talnenia.Common;
 using talnenia.Infrastructure;
 using AppContext = talnenia.Infrastructure.AppContext;
 
@@ -20,6 +21,7 @@ namespace SystemShieldHost
         [STAThread]
         public static void Main()
         {
+            AppProperties.Instance.SetApplicationInfo(TalneniaFolderPaths.SystemMechanicExecutableName);
             var app = new Application();
             var catalog = new AggregateCatalog(
                 new AssemblyCatalog(typeof(SM.SystemShield.SystemShieldModule).Assembly),
@@ -62,7 +64,7 @@ namespace SystemShieldHost
             layout.Children.Add(menu);
             layout.Children.Add(content);
             AppContext.DisplayView("SSAntiMalwareProControl");
-            app.Run(new Window { Title = "SM System Shield host", Width = 800, Height = 600, Content = layout });
+            app.Run(new Window { Title = "SS host", Width = 800, Height = 600, Content = layout });
         }
 
         private static Button MenuButton(string text, Action click)

@@ -181,8 +181,10 @@ namespace vsecapi
 
         private static bool IsUnder(string path, string folder)
         {
-            return Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar)
-                .StartsWith(Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase);
+            string fullPath = Path.GetFullPath(path).TrimEnd(Path.DirectorySeparatorChar);
+            string fullFolder = Path.GetFullPath(folder).TrimEnd(Path.DirectorySeparatorChar);
+            return fullPath.Equals(fullFolder, StringComparison.OrdinalIgnoreCase)
+                || fullPath.StartsWith(fullFolder + Path.DirectorySeparatorChar, StringComparison.OrdinalIgnoreCase);
         }
 
         private static CVSEDetection Detect(string file)
