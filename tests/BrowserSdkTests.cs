@@ -77,9 +77,10 @@ namespace talnenia.Tests
         [Fact]
         public void ClearFirefox_UsesTheDefaultProfileOfProfilesIni()
         {
+            // Since Firefox 67 the [Install...] section names the profile in use; Default=1 stays on an older one.
             string firefox = Path.Combine(places.RoamingAppData, "Mozilla", "firefox");
             File(Path.Combine(firefox, "profiles.ini"),
-                "[Profile1]\nName=other\nPath=Profiles/other.default\n\n[Profile0]\nName=default\nPath=Profiles/abc.default\nDefault=1\n");
+                "[Install308046B0AF4A39CB]\nDefault=Profiles/abc.default\nLocked=1\n\n[Profile1]\nName=other\nPath=Profiles/other.default\nDefault=1\n\n[Profile0]\nName=default-release\nPath=Profiles/abc.default\n");
             string roaming = Path.Combine(firefox, "Profiles", "abc.default");
             string cookies = TestPlaces.Database(Path.Combine(roaming, "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a.com')");
             string otherCookies = TestPlaces.Database(Path.Combine(firefox, "Profiles", "other.default", "cookies.sqlite"), "CREATE TABLE moz_cookies (host TEXT); INSERT INTO moz_cookies VALUES ('a.com')");
@@ -101,11 +102,17 @@ namespace talnenia.Tests
             File(Path.Combine(roaming, "extensions.json"), "{\"addons\": [{\"id\": \"pg@example\", \"active\": true}, {\"id\": \"off@example\", \"active\": false}]}");
             Assert.True(sdk.IsFirefoxExtensionEnabled("pg@example"));
             Assert.False(sdk.IsFirefoxExtensionEnabled("off@example"));
+
+            // The older layout: no [Install...] section, the profile in use marked Default=1.
+            File(Path.Combine(firefox, "profiles.ini"),
+                "[Profile1]\nName=other\nPath=Profiles/other.default\n\n[Profile0]\nName=default\nPath=Profiles/abc.default\nDefault=1\n");
+            Assert.True(sdk.IsFirefoxExtensionEnabled("pg@example"));
         }
 
         [Fact]
-        public void ClearOpera_FlashCookiesAreOperasOwn()
+        public void ClearOpera_FlashCookiesAreOperasOwnAndCookiesAreInNetwork()
         {
+            string cookies = TestPlaces.Database(Path.Combine(places.RoamingAppData, "Opera Software", "Opera Stable", "Network", "Cookies"), "CREATE TABLE cookies (host_key TEXT); INSERT INTO cookies VALUES ('a.com')");
             string opera = File(Path.Combine(places.RoamingAppData, "Opera Software", "Opera Stable", "Pepper Data", "Shockwave Flash", "WritableRoot", "#SharedObjects", "o.sol"));
             string chrome = File(Path.Combine(places.LocalAppData, "Google", "Chrome", "User Data", "Default", "Pepper Data", "Shockwave Flash", "WritableRoot", "#SharedObjects", "c.sol"));
 
@@ -113,6 +120,10 @@ namespace talnenia.Tests
 
             Assert.False(System.IO.File.Exists(opera));
             Assert.True(System.IO.File.Exists(chrome));
+            Assert.Equal(1, Count(cookies, "cookies"));
+
+            sdk.ClearOperaHistoryAndStoredData(new List<BrowserAttribute> { BrowserAttribute.HTTPCookies });
+            Assert.Equal(0, Count(cookies, "cookies"));
         }
 
         [Fact]

@@ -147,12 +147,21 @@ namespace talnenia.SDK
 
         private void ChromeHTTPCookieClear()
         {
-            ExecuteOnDatabase("Data Source=" + Path.Combine(ChromeProfileFolder, "Cookies"), "DELETE FROM cookies");
+            ExecuteOnDatabase("Data Source=" + CookieDatabase(ChromeProfileFolder), "DELETE FROM cookies");
         }
 
         private void OperaHTTPCookieClear()
         {
-            ExecuteOnDatabase("Data Source=" + Path.Combine(OperaProfileFolder, "Cookies"), "DELETE FROM cookies");
+            ExecuteOnDatabase("Data Source=" + CookieDatabase(OperaProfileFolder), "DELETE FROM cookies");
+        }
+
+        /// <summary>
+        /// A Chromium profile's cookie database: Network\Cookies in current versions, else Cookies.
+        /// </summary>
+        internal static string CookieDatabase(string profileFolder)
+        {
+            string network = Path.Combine(profileFolder, "Network", "Cookies");
+            return File.Exists(network) ? network : Path.Combine(profileFolder, "Cookies");
         }
 
         /// <summary>
@@ -188,16 +197,17 @@ namespace talnenia.SDK
         }
 
         /// <summary>
-        /// The default Firefox profile's Path from profiles.ini, e.g. "Profiles/abc.default"; null
-        /// when there is none.
+        /// The default Firefox profile's Path from profiles.ini, e.g. "Profiles/abc.default": the
+        /// profile an [Install...] section names (Firefox 67 and later), else the one marked
+        /// Default=1, else the first; null when there is none.
         /// </summary>
         private string ReadFirefoxProfile()
         {
             string ini = Path.Combine(FirefoxFolder, "profiles.ini");
             if (!File.Exists(ini))
                 return null;
-            string firstPath = null, defaultPath = null, currentPath = null;
-            bool currentIsDefault = false;
+            string firstPath = null, defaultPath = null, installPath = null, currentPath = null;
+            bool currentIsDefault = false, inInstall = false;
             foreach (string rawLine in File.ReadAllLines(ini).Concat(new[] { "[" }))
             {
                 string line = rawLine.Trim();
@@ -207,6 +217,11 @@ namespace talnenia.SDK
                         defaultPath = currentPath;
                     currentPath = null;
                     currentIsDefault = false;
+                    inInstall = line.StartsWith("[Install", StringComparison.OrdinalIgnoreCase);
+                }
+                else if (inInstall && line.StartsWith("Default=", StringComparison.OrdinalIgnoreCase))
+                {
+                    installPath = installPath ?? line.Substring(8);
                 }
                 else if (line.StartsWith("Path=", StringComparison.OrdinalIgnoreCase))
                 {
@@ -218,7 +233,7 @@ namespace talnenia.SDK
                     currentIsDefault = true;
                 }
             }
-            return defaultPath ?? firstPath;
+            return installPath ?? defaultPath ?? firstPath;
         }
 
         #endregion

@@ -237,12 +237,12 @@ namespace welsaTra.ModelHelper
 
         public int GetGoogleChromeCookieCount()
         {
-            return CountRows(Path.Combine(BrowserFingerprinting.ChromeProfileFolder, "Cookies"), "cookies");
+            return CountRows(BrowserFingerprinting.CookieDatabase(BrowserFingerprinting.ChromeProfileFolder), "cookies");
         }
 
         public int GetOperaCookieCount()
         {
-            return CountRows(Path.Combine(BrowserFingerprinting.OperaProfileFolder, "Cookies"), "cookies");
+            return CountRows(BrowserFingerprinting.CookieDatabase(BrowserFingerprinting.OperaProfileFolder), "cookies");
         }
 
         public int GetMozillaFirefoxCookieCount()
