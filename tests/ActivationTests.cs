@@ -75,6 +75,11 @@ namespace talnenia.Tests
             Assert.Equal(TrialReminderState.ExpirationCloseToDay, EntitlementController.TrialReminder);
             Assert.Equal(ApplicationConstants.PTSMProTrial, EntitlementController.GetAbsoluteProductId(ApplicationConstants.SMX_ApplicationId));
 
+            // A trial whose expiry date can't be read counts as expired (the PG dashboard's trial check too).
+            StoreEntitlement(TalneniaFolderPaths.SystemMechanicExecutableName, "SerialNumber", "SN-1", "LicenseState", (int)LicenseState.Trial, "ExpirationDate", "soon");
+            Assert.True(ABManager.Instance.IsTrialState());
+            Assert.True(EntitlementController.TrialDaysLeft < 0);
+
             StoreEntitlement(TalneniaFolderPaths.SystemMechanicExecutableName, "SerialNumber", "SN-1", "LicenseState", (int)LicenseState.Active, "ExpirationDate", tomorrow);
             Assert.False(ABManager.Instance.IsTrialState());
             Assert.Equal("", ABManager.Instance.GetTrialExpirationDate());

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.ObjectModel;
+using System.Threading;
 using System.Windows;
 using Microsoft.Win32;
 using welsaTra;
@@ -25,18 +26,36 @@ namespace talnenia
 
         public string[] Args { get; private set; }
 
+        /// <summary>
+        /// The dashboard's foreground event, held for the life of the app so a later start finds it.
+        /// </summary>
+        private EventWaitHandle setForeground;
+
         private void OnStartup(object sender, StartupEventArgs e)
         {
+            // One instance: a second start brings the running one forward and ends.
+            bool createdNew;
+            setForeground = new EventWaitHandle(false, EventResetMode.AutoReset, "PG-GLOBAL_SetForeground", out createdNew);
+            if (!createdNew)
+            {
+                setForeground.Set();
+                Shutdown();
+                return;
+            }
             Args = e.Args;
             Options = InstallerLanguage();
             // Only the English texts ship; every language reads them.
             languageDictionary = new ResourceDictionary { Source = new Uri("pack://application:,,,/PrivacyGuardianApplication;component/Languages/English.xaml") };
             Constants.Dictionary.LanguageDictionary = languageDictionary;
 
+            // An icon kept in the resources is never Loaded, so it is created here, before the
+            // dashboard shows balloons; it becomes visible once the dashboard has loaded.
+            var trayIcon = (Hardcodet.Wpf.TaskbarNotification.TaskbarIcon)Resources["NotifyIcon"];
+            trayIcon.ForceCreate(false);
             var dashboard = new TalneniaDashboard();
             MainWindow = dashboard;
             // The window closes to the tray; a double-click on the tray icon brings it back.
-            ((Hardcodet.Wpf.TaskbarNotification.TaskbarIcon)Resources["NotifyIcon"]).TrayMouseDoubleClick += (s, args) =>
+            trayIcon.TrayMouseDoubleClick += (s, args) =>
             {
                 dashboard.Show();
                 dashboard.WindowState = WindowState.Normal;

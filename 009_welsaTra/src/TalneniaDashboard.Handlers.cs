@@ -37,9 +37,9 @@ namespace welsaTra
                 IsTrialActived = ABControllerInstance != null && ABControllerInstance.IsTrialState();
                 if (!IsTrialActived)
                     return state;
-                DateTime expiry;
-                if (DateTime.TryParse(ABControllerInstance.GetTrialExpirationDate(), CultureInfo.InvariantCulture, DateTimeStyles.None, out expiry))
-                    TrialDaysLeft = (expiry.Date - DateTime.Today).Days;
+                // The controller's count of the days left: an expiry date that can't be read counts
+                // as expired.
+                TrialDaysLeft = talnenia.Controller.EntitlementController.TrialDaysLeft;
                 IsTrialExpired = TrialDaysLeft < 0;
                 if (IsTrialExpired)
                     Dispatcher.Invoke(() => { if (!dTExpiredBalloonPop.IsEnabled) StartExpiredBalloon(); });
@@ -361,6 +361,15 @@ namespace welsaTra
             try
             {
                 var toggle = (ToggleButton)sender;
+                // Fingerprint protection is for the paid editions and an active trial, as
+                // UpdateFreeLicenseSetting keeps it.
+                if (toggle.IsChecked == true && TalneniaVersion != EnumHelper.TalneniaVersion.Elite.ToString()
+                    && TalneniaVersion != EnumHelper.TalneniaVersion.Basic.ToString()
+                    && (!(TalneniaVersion == EnumHelper.TalneniaVersion.Trial.ToString() && IsTrialActived) || IsTrialExpired))
+                {
+                    toggle.IsChecked = false;
+                    return;
+                }
                 AllowedBrowsers clicked = toggle == tglBrowsersCH ? AllowedBrowsers.GoogleChrome : toggle == tglBrowsersFF ? AllowedBrowsers.MozillaFirefox
                     : toggle == tglBrowsersOpera ? AllowedBrowsers.Opera : toggle == tglBrowsersIE ? AllowedBrowsers.InternetExplorer : AllowedBrowsers.MicrosoftEdge;
                 if (toggle.IsChecked != true)

@@ -179,6 +179,7 @@ namespace welsaTra
             set
             {
                 Set(ref _isTrackingDetectionEnabled, value);
+                configKeyHelper.Update(ConfigKey.GlobalFGChangesNetFilter, value ? "true" : "false");
                 UpdatePrivacyScoreAndTrackingDetectionStatus(value);
             }
         }

@@ -294,7 +294,9 @@ namespace welsaTra
                     string sender = "TalneniaDashboard constructor";
                     RoutedEventArgs e = new RoutedEventArgs();
                     // Loaded is raised only when the window is shown, so a window that starts
-                    // hidden calls the handler itself.
+                    // hidden calls the handler itself, after giving the window its handle (the
+                    // welcome screen and alerts it opens take it as their owner).
+                    new System.Windows.Interop.WindowInteropHelper(this).EnsureHandle();
                     TALNENIA_Loaded(sender, e);
                     WindowState = WindowState.Minimized;
                     Hide();
