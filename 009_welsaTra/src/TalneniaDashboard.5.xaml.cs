@@ -602,9 +602,7 @@ namespace welsaTra
                 if (VersionKey != null)
                 {
                     // cookie cleaner scheduler
-                    if (TalneniaVersion != EnumHelper.TalneniaVersion.Elite.ToString() &&
-                        TalneniaVersion != EnumHelper.TalneniaVersion.Basic.ToString() &&
-                        (!(TalneniaVersion == EnumHelper.TalneniaVersion.Trial.ToString() && IsTrialActived) || IsTrialExpired))
+                    if (IsFreeEdition)
                     {
                         if (dTSettings.IsEnabled)
                             dTSettings.Stop();

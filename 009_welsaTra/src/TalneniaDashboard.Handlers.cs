@@ -27,6 +27,19 @@ namespace welsaTra
         #region Licence, timers and session
 
         /// <summary>
+        /// Neither a paid edition (Elite, Basic) nor an active, unexpired trial.
+        /// </summary>
+        private bool IsFreeEdition
+        {
+            get
+            {
+                return TalneniaVersion != EnumHelper.TalneniaVersion.Elite.ToString() &&
+                    TalneniaVersion != EnumHelper.TalneniaVersion.Basic.ToString() &&
+                    (!(TalneniaVersion == EnumHelper.TalneniaVersion.Trial.ToString() && IsTrialActived) || IsTrialExpired);
+            }
+        }
+
+        /// <summary>
         /// Reads the trial state from the activation controller into the trial flags. An expired
         /// trial counts as Free; any other state is kept.
         /// </summary>
@@ -363,9 +376,7 @@ namespace welsaTra
                 var toggle = (ToggleButton)sender;
                 // Fingerprint protection is for the paid editions and an active trial, as
                 // UpdateFreeLicenseSetting keeps it.
-                if (toggle.IsChecked == true && TalneniaVersion != EnumHelper.TalneniaVersion.Elite.ToString()
-                    && TalneniaVersion != EnumHelper.TalneniaVersion.Basic.ToString()
-                    && (!(TalneniaVersion == EnumHelper.TalneniaVersion.Trial.ToString() && IsTrialActived) || IsTrialExpired))
+                if (toggle.IsChecked == true && IsFreeEdition)
                 {
                     toggle.IsChecked = false;
                     return;
