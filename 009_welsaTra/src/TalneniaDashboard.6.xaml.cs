@@ -409,7 +409,7 @@ namespace welsaTra
             btnPrivateSearch = new Button();
             btnPrivateSearch.Click += btnPrivateSearch_Click;
             privateSearchPanel.Children.Add(btnPrivateSearch);
-            Hyperlink lnkDuckDuckGo = new Hyperlink();
+            Hyperlink lnkDuckDuckGo = new Hyperlink(new Run(LayoutText("PrivateSearchDuckDuckGo"))) { NavigateUri = new Uri("https://duckduckgo.com") };
             lnkDuckDuckGo.RequestNavigate += lnkDuckDuckGo_RequestNavigate;
             privateSearchPanel.Children.Add(new TextBlock(lnkDuckDuckGo));
             tabItmPrivateSearch.Content = privateSearchPanel;
@@ -481,13 +481,13 @@ namespace welsaTra
             // A new menu is built on each call, so every list that uses it gets its own instance.
             ContextMenu menu = new ContextMenu();
 
-            MenuItem firstItem = new MenuItem();
+            MenuItem firstItem = new MenuItem { Header = LayoutText("CopyLink") };
             firstItem.Click += LinkClickCopyToClipboard;
             menu.Items.Add(firstItem);
 
-            // Both items share one handler, so any difference in what they copy has to come from
-            // the sender.
-            MenuItem secondItem = new MenuItem();
+            // Both items share one handler, so the difference in what they copy (the link or its
+            // website) comes from the sender.
+            MenuItem secondItem = new MenuItem { Header = LayoutText("CopyWebsite") };
             secondItem.Click += LinkClickCopyToClipboard;
             menu.Items.Add(secondItem);
 

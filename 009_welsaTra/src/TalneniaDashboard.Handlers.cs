@@ -192,8 +192,17 @@ namespace welsaTra
         #region Layout
 
         /// <summary>
-        /// Binds the code-built layout's elements to the properties of the same meaning, and
-        /// registers the tab names so FindName finds them.
+        /// A text of the language dictionary, empty when it has none.
+        /// </summary>
+        private static string LayoutText(string key)
+        {
+            return Convert.ToString(Constants.Dictionary.LanguageDictionary?[key]);
+        }
+
+        /// <summary>
+        /// Binds the code-built layout's elements to the properties of the same meaning, gives
+        /// its controls their texts and lists their rows, and registers the tab names so FindName
+        /// finds them.
         /// </summary>
         private void JoinLayout()
         {
@@ -205,6 +214,57 @@ namespace welsaTra
                 { "tabReportPrivacyScore", tabReportPrivacyScore }, { "tabItmPrivateSearch", tabItmPrivateSearch }, { "tabItmEncryptedBrowsing", tabItmEncryptedBrowsing }
             })
                 RegisterName(tab.Key, tab.Value);
+            foreach (var tab in new Dictionary<TabItem, string>
+            {
+                { tabItmDashboard, "Dashboard" }, { tabItmBrowsers, "Browsers" }, { tabItmCookieRemoval, "CookieRemoval" },
+                { tabItmEncryptedBrowsing, "EncryptedBrowsing" }, { tabItmPrivateSearch, "PrivateSearch" }, { tabItmReport, "Reports" },
+                { tabReportsTrackingActivity, "TrackingActivity" }, { tabReportsFingerprintChanges, "FingerprintChanges" }, { tabReportPrivacyScore, "PrivacyScore" }
+            })
+                tab.Key.Header = LayoutText(tab.Value);
+            foreach (var control in new Dictionary<ContentControl, string>
+            {
+                { tblckLearnMore, "LearnMore" }, { lnkSupport, "Support" }, { lnkSettings, "Settings" }, { btnLanguageHeaderIcon, "Language" },
+                { btnActivationHeaderIcon, "Activation" }, { btnMinimizeApp, "Minimize" }, { ButtonResize, "MaximizeRestore" }, { btnCloseApp, "Close" },
+                { btnImprovePrivacyCondition, "ImprovePrivacy" }, { btnVPNDisconnect, "Disconnect" }, { btnVPNConnect, "Connect" },
+                { btnPrivateSearch, "Search" }, { btnClearTrackingActivity, "ClearTrackingActivity" }, { btnClearFingerprintChanges, "ClearFingerprintChanges" },
+                { ButtonUnlockFullVersion, "UnlockFullVersion" }, { btnTestIPM, "ShowInProductMessage" }
+            })
+                control.Key.Content = LayoutText(control.Value);
+            lnkViewAllTrackingActivity.Inlines.Add(new Run(LayoutText("ViewAllTrackingActivity")));
+            lnkBrowsersClickHere.Inlines.Add(new Run(LayoutText("BrowsersClickHere")));
+            lnkLearnMore.Inlines.Add(new Run(LayoutText("LearnMore")));
+            DefaultPotentialTrackingActivitMessage.Children.Add(new TextBlock(new Run(LayoutText("NoTrackingActivity"))));
+            pnlEmptyTrackingDetails.Children.Add(new TextBlock(new Run(LayoutText("NoTrackingWebsites"))));
+            foreach (var clearData in new Dictionary<Button, string>
+            {
+                { btnClearDataChrome, BrowsersStatic.Chrome }, { btnClearDataFirefox, BrowsersStatic.Firefox }, { btnClearDataOpera, BrowsersStatic.Opera },
+                { btnClearDataIE, BrowsersStatic.IE }, { btnClearDataEdge, BrowsersStatic.Edge }
+            })
+                clearData.Key.Content = string.Format(LayoutText("ClearBrowserData"), clearData.Value);
+            btnAddRemoveCookieWhitelist.ContentStringFormat = LayoutText("AddRemoveCookieWhitelist");
+            btnAddRemoveCookieWhitelist.SetBinding(ContentProperty, new Binding(nameof(CookieWhiteListCount)));
+
+            // The indexes stand for what LoadCookieRemovalDetails and the schedule handlers read
+            // and write: 168, 24, 12, 6, 3 and 1 hours, then off; per browser, on then off.
+            foreach (string schedule in new[] { "EveryWeek", "EveryDay", "Every12Hours", "Every6Hours", "Every3Hours", "EveryHour", "Never" })
+                cmbCookieScheduler.Items.Add(LayoutText(schedule));
+            foreach (ComboBox combo in new[] { cmbChromeCkRmSchedule, cmbFirefoxCkRmSchedule, cmbOperaCkRmSchedule, cmbIECkRmSchedule, cmbEdgeCkRmSchedule })
+            {
+                combo.Items.Add(LayoutText("ClearOnSchedule"));
+                combo.Items.Add(LayoutText("DoNotClear"));
+            }
+
+            // Rows show the texts the code computes for them; the lists are bounded so that they
+            // scroll, and page.
+            foreach (var list in new Dictionary<ListBox, string>
+            {
+                { lstPotentialTrackingActivityList, nameof(TrackingDetails.TrackHeader) }, { ListBoxTrackingActivityReport, nameof(TrackingDetails.TrackHeader) },
+                { ListBoxFingurePrintChangesReport, nameof(ObfuscationDetails.ObfuscationStatus) }, { lstTopFiveTrackingSites, nameof(TopTrackingWebsites.WebsiteName) }
+            })
+            {
+                list.Key.DisplayMemberPath = list.Value;
+                list.Key.MaxHeight = 150;
+            }
 
             var visibility = new BooleanToVisibilityConverter();
             SetBinding(WidthProperty, new Binding(nameof(AppWindowWidth)));
@@ -213,7 +273,7 @@ namespace welsaTra
             txtTotalCookiesCleared.SetBinding(Run.TextProperty, new Binding(nameof(TotalCookieCleared)) { Mode = BindingMode.OneWay });
             txtLastWeekCookieCleared.SetBinding(Run.TextProperty, new Binding(nameof(CookiesLastCleared)) { Mode = BindingMode.OneWay });
             txtSidebarVersion.SetBinding(Run.TextProperty, new Binding(nameof(ApplicationVersion)) { Mode = BindingMode.OneWay });
-            TextBlockCookieRemovalClearedByWeek.SetBinding(TextBlock.TextProperty, new Binding(nameof(TotalCookies)));
+            TextBlockCookieRemovalClearedByWeek.SetBinding(TextBlock.TextProperty, new Binding(nameof(TotalCookieCleared)) { StringFormat = LayoutText("CookiesClearedThisWeek") });
             txtTotalTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TotalTrackingAttempt)));
             txtYearTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedYear)));
             txtMonthTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedMonth)));
@@ -221,23 +281,24 @@ namespace welsaTra
             txtTodayTrackingAttempt.SetBinding(TextBlock.TextProperty, new Binding(nameof(TrackingAttemptsBlockedToday)));
             ReportPrivacyStatement.SetBinding(TextBlock.TextProperty, new Binding(nameof(UnProtectedBrowserList)));
             ReportPrivacyStatement.SetBinding(VisibilityProperty, new Binding(nameof(IsUnProtectedBrowserAvailable)) { Converter = visibility });
-            boardPrivacyScoreUpdated.SetBinding(ToolTipProperty, new Binding(nameof(CookieWhiteListCount)));
             cmbCookieScheduler.SetBinding(ToolTipProperty, new Binding(nameof(ClearCookiesInterval)));
             btnVPNConnect.SetBinding(IsEnabledProperty, new Binding(nameof(IsVPNConnectionInProgress)) { Converter = new InverseBooleanConverter() });
             ListBoxTrackingActivityReport.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(TrackingActivityReport)));
             ListBoxFingurePrintChangesReport.SetBinding(ItemsControl.ItemsSourceProperty, new Binding(nameof(FingurePrintChangesReport)));
+            var protection = new BooleanToTextConverter(LayoutText("Protected"), LayoutText("NotProtected"));
             foreach (var browserSection in new[]
             {
-                Tuple.Create((FrameworkElement)cntCntrlBrowserCH, (ToggleButton)tglBrowsersCH, lblBrowsersStatusCH, "Chrome"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserFF, (ToggleButton)tglBrowsersFF, lblBrowsersStatusFF, "FireFox"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserOpera, (ToggleButton)tglBrowsersOpera, lblBrowsersStatusOpera, "Opera"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserIE, (ToggleButton)tglBrowsersIE, lblBrowsersStatusIE, "IE"),
-                Tuple.Create((FrameworkElement)cntCntrlBrowserEdge, (ToggleButton)tglBrowsersEdge, lblBrowsersStatusEdge, "Edge")
+                Tuple.Create((FrameworkElement)cntCntrlBrowserCH, (ToggleButton)tglBrowsersCH, lblBrowsersStatusCH, "Chrome", BrowsersStatic.Chrome),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserFF, (ToggleButton)tglBrowsersFF, lblBrowsersStatusFF, "FireFox", BrowsersStatic.Firefox),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserOpera, (ToggleButton)tglBrowsersOpera, lblBrowsersStatusOpera, "Opera", BrowsersStatic.Opera),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserIE, (ToggleButton)tglBrowsersIE, lblBrowsersStatusIE, "IE", BrowsersStatic.IE),
+                Tuple.Create((FrameworkElement)cntCntrlBrowserEdge, (ToggleButton)tglBrowsersEdge, lblBrowsersStatusEdge, "Edge", BrowsersStatic.Edge)
             })
             {
                 browserSection.Item1.SetBinding(IsEnabledProperty, new Binding("Is" + browserSection.Item4 + "BrowserSectionEnabled"));
                 browserSection.Item2.SetBinding(ToggleButton.IsCheckedProperty, new Binding("Is" + browserSection.Item4 + "BrowserEnabled") { Mode = BindingMode.OneWay });
-                browserSection.Item3.SetBinding(ContentProperty, new Binding("Is" + browserSection.Item4 + "BrowserEnabled"));
+                browserSection.Item2.Content = browserSection.Item5;
+                browserSection.Item3.SetBinding(ContentProperty, new Binding("Is" + browserSection.Item4 + "BrowserEnabled") { Converter = protection });
             }
             TextBlockChromeCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(ChromeCookieCount)));
             TextBlockFirefoxCookieCount.SetBinding(TextBlock.TextProperty, new Binding(nameof(FirefoxCookieCount)));
@@ -251,6 +312,24 @@ namespace welsaTra
             public object Convert(object value, Type targetType, object parameter, CultureInfo culture) { return !(bool)value; }
 
             public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) { return !(bool)value; }
+        }
+
+        /// <summary>
+        /// Shows a flag in words: one text for true, another for false.
+        /// </summary>
+        private class BooleanToTextConverter : IValueConverter
+        {
+            private readonly string trueText, falseText;
+
+            public BooleanToTextConverter(string trueText, string falseText)
+            {
+                this.trueText = trueText;
+                this.falseText = falseText;
+            }
+
+            public object Convert(object value, Type targetType, object parameter, CultureInfo culture) { return value is bool && (bool)value ? trueText : falseText; }
+
+            public object ConvertBack(object value, Type targetType, object parameter, CultureInfo culture) { throw new NotSupportedException(); }
         }
 
         #endregion
@@ -322,13 +401,17 @@ namespace welsaTra
         }
 
         /// <summary>
-        /// Copies the address of the selected tracking attempt of the list the menu belongs to.
+        /// Copies the address, or from the second item its website, of the selected tracking
+        /// attempt of the list the menu belongs to.
         /// </summary>
         private void LinkClickCopyToClipboard(object sender, RoutedEventArgs e)
         {
             var list = ((sender as MenuItem)?.Parent as ContextMenu)?.PlacementTarget as ListBox;
             var item = list?.SelectedItem as TrackingDetails;
-            if (!string.IsNullOrEmpty(item?.Url))
+            Uri link;
+            if (list?.ContextMenu.Items.IndexOf(sender) == 1 && Uri.TryCreate(item?.Url, UriKind.Absolute, out link))
+                Clipboard.SetText(link.Host);
+            else if (!string.IsNullOrEmpty(item?.Url))
                 Clipboard.SetText(item.Url);
         }
 
