@@ -162,6 +162,8 @@ namespace talnenia.Tests
             {
                 ServerSettings.VpnAccountApi = old;
             }
+            // With no setting, the report server's own address is reached over HTTPS.
+            Assert.StartsWith("https://", ServerSettings.ReportServer);
         }
     }
 }

@@ -381,6 +381,7 @@ namespace welsaTra
                     configKeyHelper.Update(ConfigKey.ActivationKey, "null");
                     RegistryKey uninstallTalnenia = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(RegistryPath.UninstallTalneniaTimeVersionPath, true);
                     uninstallTalnenia.SetValue("ActivationKey", "");
+                    uninstallTalnenia.Close();
                 }
                 else
                 {
@@ -431,6 +432,7 @@ namespace welsaTra
                 }
                 RegistryKey key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(RegistryPath.UninstallTalneniaPath, false);
                 string installLocation = key.GetValue("InstallLocation").ToString();
+                key.Close();
                 installLocation = installLocation.Replace("\"", "");
                 installLocation = installLocation + "\\openvpn\\x86\\";
                 // Passes the config, a service event name with 0, and the log path to the client.

@@ -711,11 +711,13 @@ namespace welsaTra
             }
             finally
             {
-                // Runs on every exit, break or exception, so the progress animation stops and
-                // IsVPNConnectionInProgress is cleared even when tailing failed before the first
-                // read. board may be null here.
+                // Runs on every exit, break or exception, so the progress animation stops,
+                // IsVPNConnectionInProgress is cleared and the watcher and event are released even
+                // when tailing failed before the first read. board may be null here.
                 board?.Stop(this);
                 this.IsVPNConnectionInProgress = false;
+                fileSystemWatcher?.Dispose();
+                ewh?.Close();
             }
         }
 

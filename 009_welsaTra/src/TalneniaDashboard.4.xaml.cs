@@ -784,7 +784,7 @@ namespace welsaTra
 
                 //  4. Get values from DB.
                 #region Cookies Details
-                Task.Factory.StartNew(talneniaHelper.GetCookieClearSchedulerParam)
+                Task cookieScheduleLoaded = Task.Factory.StartNew(talneniaHelper.GetCookieClearSchedulerParam)
                 .ContinueWith((Task<CookieClearScheduler> prev) =>
                 {
                     // Index 0 means the browser's scheduled clearing is on and index 1 means it is
@@ -831,26 +831,30 @@ namespace welsaTra
                 , TaskScheduler.FromCurrentSynchronizationContext());
                 #endregion
 
-                // The Free edition is forced to scheduler off and every browser schedule off. The
+                // The Free edition is forced to scheduler off and every browser schedule off,
+                // once the stored schedule above has been shown, so that load cannot undo it. The
                 // stored scheduler is disabled only when the combo is not already at the off
                 // entry.
                 if (TalneniaVersion == Convert.ToString(EnumHelper.TalneniaVersion.Free))
                 {
-                    if (cmbCookieScheduler.SelectedIndex != 6)
+                    cookieScheduleLoaded.ContinueWith(loaded =>
                     {
-                        cmbCookieScheduler.SelectedIndex = 6;
-                        talneniaHelper.DisableCookieClearingScheduler();
-                    }
-                    if (cmbChromeCkRmSchedule.SelectedIndex != 1)
-                        cmbChromeCkRmSchedule.SelectedIndex =1;
-                    if (cmbOperaCkRmSchedule.SelectedIndex != 1)
-                         cmbOperaCkRmSchedule.SelectedIndex = 1;
-                    if (cmbIECkRmSchedule.SelectedIndex != 1)
-                        cmbIECkRmSchedule.SelectedIndex = 1;
-                    if (cmbEdgeCkRmSchedule.SelectedIndex != 1)
-                        cmbEdgeCkRmSchedule.SelectedIndex = 1;
-                    if (cmbFirefoxCkRmSchedule.SelectedIndex != 1)
-                        cmbFirefoxCkRmSchedule.SelectedIndex = 1;
+                        if (cmbCookieScheduler.SelectedIndex != 6)
+                        {
+                            cmbCookieScheduler.SelectedIndex = 6;
+                            talneniaHelper.DisableCookieClearingScheduler();
+                        }
+                        if (cmbChromeCkRmSchedule.SelectedIndex != 1)
+                            cmbChromeCkRmSchedule.SelectedIndex =1;
+                        if (cmbOperaCkRmSchedule.SelectedIndex != 1)
+                             cmbOperaCkRmSchedule.SelectedIndex = 1;
+                        if (cmbIECkRmSchedule.SelectedIndex != 1)
+                            cmbIECkRmSchedule.SelectedIndex = 1;
+                        if (cmbEdgeCkRmSchedule.SelectedIndex != 1)
+                            cmbEdgeCkRmSchedule.SelectedIndex = 1;
+                        if (cmbFirefoxCkRmSchedule.SelectedIndex != 1)
+                            cmbFirefoxCkRmSchedule.SelectedIndex = 1;
+                    }, TaskScheduler.FromCurrentSynchronizationContext());
                 }
 
                 return true;

@@ -113,6 +113,7 @@ namespace welsaTra
                     myUninstallKey = Registry.LocalMachine.OpenSubKey(RegistryPath.UninstallPathWow64 + DisplayName);
                     AppVersion = Convert.ToString(myUninstallKey.GetValue("DisplayVersion"));
                 }
+                myUninstallKey.Close();
             }
             catch (Exception e)
             {
@@ -142,7 +143,7 @@ namespace welsaTra
                     string URL = ServerSettings.ReportServer + "/reportfirstrun.php";
                     string myParameters = "";
 
-                    myParameters = "InstallDate=" + currentVersion + "&Version=" + GetProductVersion() + "&Location=talnenia-1030&GUID=" + GUID + "&Email=" + email;
+                    myParameters = "InstallDate=" + WebUtility.UrlEncode(currentVersion) + "&Version=" + WebUtility.UrlEncode(GetProductVersion()) + "&Location=talnenia-1030&GUID=" + GUID + "&Email=" + WebUtility.UrlEncode(email);
 
                     using (WebClient wc = new WebClient())
                     {
@@ -176,6 +177,7 @@ namespace welsaTra
                     VersionKey.SetValue(IPMConfig.epochAtLastIPM, 0);
                     VersionKey.SetValue(IPMConfig.freemiumIPMSeen, 0);
                 }
+                VersionKey.Close();
             }
             catch (Exception generalException)
             {
@@ -190,17 +192,17 @@ namespace welsaTra
                 string email = configKeyHelper.GetAppValue("UserEmail");
 
                 string GUID = VersionKey.GetValue("GUID").ToString();
+                VersionKey.Close();
                 string URL = ServerSettings.ReportServer + "/reportrevwire.php";
                 string myParameters = "";
 
-                myParameters = "GUID=" + GUID + "&Email=" + email;
+                myParameters = "GUID=" + GUID + "&Email=" + WebUtility.UrlEncode(email);
 
                 using (WebClient wc = new WebClient())
                 {
                     wc.Headers[HttpRequestHeader.ContentType] = "application/x-www-form-urlencoded";
                     myParameters = wc.UploadString(URL, myParameters);
                 }
-                VersionKey.Close();
             }
             catch (Exception generalException)
             {
@@ -272,12 +274,12 @@ namespace welsaTra
                 talnenia.SDK.Helper.Helper.WriteLogEntries(generalException, "TalneniaDashboard => deactivateRestoreVPN");
             }
         }
-        public void vpnDeactivatedInterface()
+        public async void vpnDeactivatedInterface()
         {
             try
             {
-                // Thread.Sleep for privacy button status changed after displaying popup
-                System.Threading.Thread.Sleep(1000);
+                // Wait for privacy button status changed after displaying popup, without holding the UI thread
+                await Task.Delay(1000);
 
                 txtVPNStatus.Text = Convert.ToString(languageDictionary["NotConnected"]);
                 txtVPNStatus.Foreground = new SolidColorBrush(
@@ -325,7 +327,7 @@ namespace welsaTra
                 DateTime installDate = DateTime.MinValue;
                 if (myUninstallKey != null)
                 {
-                    string _pgDate = myUninstallKey.GetValue("InstallDate").ToString();
+                    string _pgDate = myUninstallKey.GetValue("InstallDate")?.ToString();
                     _thisVersion = Convert.ToString(myUninstallKey.GetValue("DisplayVersion"));
                     if (_pgDate != null)
                     {
@@ -339,10 +341,10 @@ namespace welsaTra
                 else
                 {
                     myUninstallKey = Registry.LocalMachine.OpenSubKey(RegistryPath.UninstallPathWow64 + DisplayName);
-                    _thisVersion = Convert.ToString(myUninstallKey.GetValue("DisplayVersion"));
+                    _thisVersion = Convert.ToString(myUninstallKey?.GetValue("DisplayVersion"));
                     if (myUninstallKey != null)
                     {
-                        string _pgDate = myUninstallKey.GetValue("InstallDate").ToString();
+                        string _pgDate = myUninstallKey.GetValue("InstallDate")?.ToString();
                         if (_pgDate != null)
                         {
                             DateTime pgDate = DateTime.ParseExact(_pgDate.ToString(), "yyyyMMdd", CultureInfo.InvariantCulture);
@@ -353,6 +355,7 @@ namespace welsaTra
                         }
                     }
                 }
+                myUninstallKey?.Close();
                 if (installDate == DateTime.MinValue) lastUpdated = ""; else lastUpdated = installDate.ToString("MM/dd/yyyy");
                 if (_thisVersion != "")
                 {
@@ -384,7 +387,9 @@ namespace welsaTra
 
                 Process process = Process.Start(processInfo);
 
-
+                // Both pipes are drained, so a command with much output cannot block on a full one.
+                process.BeginErrorReadLine();
+                process.StandardOutput.ReadToEnd();
                 process.WaitForExit();
 
                 process.Close();
@@ -704,7 +709,11 @@ namespace welsaTra
                         {
                             key = Registry.LocalMachine.OpenSubKey("Software\\Microsoft\\Windows\\CurrentVersion\\Run", true);
                         }
-                        key.SetValue("PrivacyGuardian", "\"" + (isTrue ? Directory.GetCurrentDirectory() + "\\TalneniaStart.lnk\"" : " "));
+                        if (isTrue)
+                            key.SetValue("PrivacyGuardian", "\"" + Directory.GetCurrentDirectory() + "\\TalneniaStart.lnk\"");
+                        else
+                            key.DeleteValue("PrivacyGuardian", false);
+                        key.Close();
                     }
                     else
                     {
@@ -729,8 +738,9 @@ namespace welsaTra
                             process.Kill();
                         }
                     }
-                });
-                
+                }).ContinueWith(failed => talnenia.SDK.Helper.Helper.WriteLogEntries(failed.Exception, "TalneniaDashboard => ExecuteAppStartAtSystemBootSettingFunctionality"),
+                    TaskContinuationOptions.OnlyOnFaulted);
+
             }
             catch (Exception ex)
             {

@@ -259,12 +259,12 @@ namespace welsaTra {
                     // place before the background restore starts.
                     this.IsChromeBrowserEnabled = isToEnable;
                     configKeyHelper.Update(ConfigKey.GlobalFGChangesCH, "false");
-                    // The bool returned by the restore is never inspected. The notification and
-                    // score refresh run whether the restore reported success or failure.
+                    // The notification is shown only when the restore reports success; the score
+                    // is refreshed either way.
                     Task.Factory.StartNew<Boolean>(bfp.ChromeRestoreToDefault)
                         .ContinueWith((prev) =>
                         {
-                            if (isFingerprintNotificationToShow)
+                            if (isFingerprintNotificationToShow && prev.Result)
                                 this.TalneniaNotifyMe(Convert.ToString(this.languageDictionary["FingerprintRestored"]), ApplicationConst.FingerprintRestored, BalloonIcon.Info);
                             // PrivacyScoreValue is assigned from a thread-pool continuation, not
                             // from the thread that called this method.
@@ -281,7 +281,7 @@ namespace welsaTra {
                     Task.Factory.StartNew<Boolean>(() => bfp.FirefoxRestoreToDefault())
                         .ContinueWith((prev) =>
                         {
-                            if (isFingerprintNotificationToShow)
+                            if (isFingerprintNotificationToShow && prev.Result)
                                 this.TalneniaNotifyMe(Convert.ToString(this.languageDictionary["FingerprintRestored"]), ApplicationConst.FingerprintRestored, BalloonIcon.Info);
                             PrivacyScoreValue = talneniaHelper.GetPrivacyScore();
                         });
@@ -296,7 +296,7 @@ namespace welsaTra {
                     Task.Factory.StartNew<Boolean>(() => bfp.OperaRestoreToDefault())
                         .ContinueWith((prev) =>
                         {
-                            if (isFingerprintNotificationToShow)
+                            if (isFingerprintNotificationToShow && prev.Result)
                                 this.TalneniaNotifyMe(Convert.ToString(this.languageDictionary["FingerprintRestored"]), ApplicationConst.FingerprintRestored, BalloonIcon.Info);
                             PrivacyScoreValue = talneniaHelper.GetPrivacyScore();
                         });
@@ -310,7 +310,7 @@ namespace welsaTra {
                     Task.Factory.StartNew<Boolean>(() => bfp.IERestoreToDefault())
                         .ContinueWith((prev) =>
                         {
-                            if (isFingerprintNotificationToShow)
+                            if (isFingerprintNotificationToShow && prev.Result)
                                 this.TalneniaNotifyMe(Convert.ToString(this.languageDictionary["FingerprintRestored"]), ApplicationConst.FingerprintRestored, BalloonIcon.Info);
                             PrivacyScoreValue = talneniaHelper.GetPrivacyScore();
                         });
@@ -322,7 +322,7 @@ namespace welsaTra {
                     Task.Factory.StartNew<Boolean>(() => bfp.EdgeRestoreToDefault())
                         .ContinueWith((prev) =>
                         {
-                            if (isFingerprintNotificationToShow)
+                            if (isFingerprintNotificationToShow && prev.Result)
                                 this.TalneniaNotifyMe(Convert.ToString(this.languageDictionary["FingerprintRestored"]), ApplicationConst.FingerprintRestored, BalloonIcon.Info);
                             PrivacyScoreValue = talneniaHelper.GetPrivacyScore();
                         });

@@ -162,6 +162,8 @@ namespace welsaTra
                 // The install counts as present if either the Wow64 or the native uninstall key
                 // exists.
                 IsRegistryKeyExists = (check64Reg != null) || (check32Reg != null);
+                check64Reg?.Close();
+                check32Reg?.Close();
                 // Only an installed copy with a resolved local path gets the database, licence and
                 // extension setup. Otherwise the window is still built below, with default values.
                 if (IsRegistryKeyExists && isTempEllaLioPathGet)
@@ -241,6 +243,7 @@ namespace welsaTra
                     // string. TryParse then fails and leaves debugLogging false.
                     RegistryKey rk = Registry.CurrentUser.OpenSubKey(Constants.RegistryPath.UninstallTalneniaTimeVersionPath, true);
                     bool.TryParse(Convert.ToString(rk?.GetValue("debugLogging")), out Constants.debugLogging);
+                    rk?.Close();
                     StringConstants.debugLogging = Constants.debugLogging;
                     CheckCalloutSuccess(Helper.GetEnumValueFromString<TalneniaVersion>(TalneniaVersion));
 
@@ -395,6 +398,8 @@ namespace welsaTra
                     // also handled.
                     Tasks.Task.Factory.StartNew(ShowWindowToForegroundEventWait);
                 }
+                // The application keeps the named event open, so the next wait opens the same one.
+                setForeground.Close();
             }
             catch (Exception e)
             {
@@ -578,7 +583,7 @@ namespace welsaTra
                 {
                     Talnenia_AlertPopup go = new Talnenia_AlertPopup(this, Convert.ToString(languageDictionary["FirefoxNeedsToClose"]),
                         Convert.ToString(languageDictionary["ToInstallFirefoxExtension"])
-                        + Environment.NewLine + Convert.ToString(languageDictionary["DoYouWantToCloseAllFirefox"]), false);
+                        + Environment.NewLine + Convert.ToString(languageDictionary["DoYouWantToCloseAllFirefox"]), true);
                     go.Owner = this;
                     popupOverlayHelper.Visibility = Visibility.Visible;
                     // A dialog result of false or null becomes false.

@@ -67,7 +67,7 @@ namespace welsaTra
                         RegistryKey regiKey = Registry.CurrentUser.OpenSubKey(RegistryPath.UninstallTalneniaTimeVersionPath, true);
                         if (regiKey == null)
                         {
-                            Registry.CurrentUser.CreateSubKey(RegistryPath.UninstallTalneniaTimeVersionPath);
+                            Registry.CurrentUser.CreateSubKey(RegistryPath.UninstallTalneniaTimeVersionPath).Close();
                             regiKey = Registry.CurrentUser.OpenSubKey(RegistryPath.UninstallTalneniaTimeVersionPath, true);
                         }
 
@@ -98,6 +98,7 @@ namespace welsaTra
 
                             ipmHelper.SyncIPMTimer();
                         }
+                        regiKey.Close();
                     }
                     else
                     {
@@ -611,6 +612,7 @@ namespace welsaTra
                         RegistryKey privacyGuardianRegistryPath = Registry.CurrentUser.OpenSubKey(RegistryPath.UninstallTalneniaTimeVersionPath, true);
                         privacyGuardianRegistryPath.SetValue(IPMConfig.freemiumIPMSeen, (int)FreemiumIPMSeen.FirstTimeFreeLicense);
                         privacyGuardianRegistryPath.SetValue(IPMConfig.epochForNextIPM, talneniaHelper.GetCurrentEpochTime() + IPMConfig.FreeScanFirstIPMWait);
+                        privacyGuardianRegistryPath.Close();
                     }
 
                     // This always replaces any IPMHelper created earlier by the entitlement

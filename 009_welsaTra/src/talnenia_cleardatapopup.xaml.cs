@@ -337,7 +337,8 @@ namespace welsaTra
             try
             {
                 var sdk = new BrowserFingerprinting();
-                var finishBoard = (System.Windows.Media.Animation.Storyboard)FindResource("cookie_finish");
+                // This runs on the worker thread, so the resource is looked up on the window's thread.
+                var finishBoard = (System.Windows.Media.Animation.Storyboard)this.Dispatcher.Invoke(() => FindResource("cookie_finish"));
 
                 bool renderCookie = false;
                 int diffrence = 0;

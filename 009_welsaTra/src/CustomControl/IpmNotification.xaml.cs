@@ -121,7 +121,7 @@ namespace welsaTra.CustomControl
                 Helper.WriteLogEntries(ex, "IpmNotification => btnCloseApp_Click");
 
                 var taskbarIcon = TaskbarIcon.GetParentTaskbarIcon(this);
-                taskbarIcon.CloseBalloon();
+                taskbarIcon?.CloseBalloon();
             }
         }
 

@@ -214,13 +214,14 @@ namespace welsaTra.ModelHelper
 
         /// <summary>
         /// This is the tick handler. The registry reads, writes and the decision run on a pool
-        /// thread, and ShowIPMNotification hands the balloon back to the dispatcher.
+        /// thread, and ShowIPMNotification hands the balloon back to the dispatcher. The handler
+        /// awaits that work, so an exception thrown in it reaches the catch below.
         /// </summary>
-        public void IpmExecute(object sender, EventArgs e)
+        public async void IpmExecute(object sender, EventArgs e)
         {
             try
             {
-                Task.Factory.StartNew(() =>
+                await Task.Factory.StartNew(() =>
                 {
                     int userLanguageCode = 1033;
                     // InstallerLanguage holds a Windows locale ID such as 1033, and it must appear

@@ -63,7 +63,7 @@ namespace welsaTra.ModelHelper
     /// </summary>
     public static class ServerSettings
     {
-        public static string ReportServer = Setting("ReportServer", "http://203.0.113.10");
+        public static string ReportServer = Setting("ReportServer", "https://203.0.113.10");
 
         public static string VpnAccountApi = Setting("VpnAccountApi", "https://api.vpn-service.example:3000");
 
