@@ -18,7 +18,7 @@ namespace Phoenix360
             try
             {
                 var taskSettings = TaskScheduleUtils.GetTaskScheduledSettings(AP_TASKNAME);
-                return taskSettings == null;
+                return taskSettings != null;
             }
             catch (System.Exception ex)
             {

@@ -60,12 +60,13 @@ namespace Phoenix360
                             cnt++;
                             Thread.Sleep(20 * 1000);//wait for 20 seconds if ActiveSync is not running
                         }
-                        // cnt is never reset, so once past 6 this raises Finished on every pass
-                        // until StopMonitoring ends the thread.
+                        // cnt starts again after Finished is raised, so the give-up raises it once and
+                        // not on every later pass.
                         if (cnt > 6)
                         {
                             DoEvent(false);
                             IsRunning = false;
+                            cnt = 0;
                         }
                     }
                 }

@@ -307,6 +307,7 @@ namespace Phoenix360
                           CommonConstants.GLOBAL_ActivePanelRefreshEvent);
             //signal ch3 to refersh/reload using named event.
             eventWaitHandle_.Set();
+            eventWaitHandle_.Close();
 
             // Aborting the thread here stops the repeated Finished events from the give-up path.
             if (m_monitor != null)

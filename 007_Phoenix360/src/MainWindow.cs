@@ -41,7 +41,7 @@ namespace Phoenix360
         {
             get
             {
-                return !AP_Utils.IsAppAutoStarted();
+                return AP_Utils.IsAppAutoStarted();
             }
             set
             {
@@ -591,8 +591,6 @@ namespace Phoenix360
             // have no effect.
             CheckFirstRun();
 
-            StartEventHandlingThread();
-
 
             //Initialising the Product Class
             m_Products = new LaunchableProducts();
@@ -606,6 +604,9 @@ namespace Phoenix360
             // Sets the first visible button states. The field defaults above apply until this
             // runs.
             UpdateBtnStates();
+
+            // Started once the products exist, since a refresh event already set is handled at once.
+            StartEventHandlingThread();
 
         }
         private async void Initialize()
@@ -683,13 +684,13 @@ namespace Phoenix360
             // other processes signal. Each event is manual-reset, so it stays signalled until the
             // Reset calls at the bottom of the loop re-arm it.
             EventWaitHandle[] events = new EventWaitHandle[3];
+            // Opened once and kept for the thread's life.
+            events[0] = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_ActivePanelRefreshEvent);
+            events[1] = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_ActivePanelPGRefreshEvent);
+            events[2] = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_ActivePanelBPRefreshEvent);
 
             while (true)
             {
-                events[0] = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_ActivePanelRefreshEvent);
-                events[1] = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_ActivePanelPGRefreshEvent);
-                events[2] = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_ActivePanelBPRefreshEvent);
-
                 // If several events are set at once, WaitAny returns the lowest index. The resets
                 // below clear all three, so only one case runs per wake-up.
                 int id = WaitHandle.WaitAny(events);
