@@ -68,6 +68,9 @@ namespace talnenia.Tests
             quarantine.IsItemSelected = true;
             UserData.DeleteDontPromptAgainChecked = true;
 
+            quarantine.ActionSelectedIndex = -1; // the selector clearing: no action
+            Assert.False(quarantine.ConfirmRestoreDialog);
+
             quarantine.ActionSelectedIndex = 0; // Delete
 
             Assert.False(quarantine.IsItemSelected);
@@ -94,6 +97,17 @@ namespace talnenia.Tests
             Assert.Equal(new[] { early, late }, quarantine.SSModels.ToArray());
             quarantine.SortHandler("unknown");             // no such caption: unchanged
             Assert.Equal(new[] { early, late }, quarantine.SSModels.ToArray());
+        }
+
+        [Fact]
+        public void CureInfection_AnActionThatReportsNothingIsNoSuccess()
+        {
+            var wizard = new SSWizardScanViewModel(events, new AntiMalwareProViewModel());
+            var flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            // The object before was handled; index 5 selects no action for this one.
+            typeof(SSWizardScanViewModel).GetField("ScanResult", flags).SetValue(wizard, tagObjectScanResult.SQ_SUCCESS);
+            var cure = typeof(SSWizardScanViewModel).GetMethod("CureInfection", flags);
+            Assert.False((bool)cure.Invoke(wizard, new object[] { 5, new CVSEObjectClass() }));
         }
 
         [Fact]

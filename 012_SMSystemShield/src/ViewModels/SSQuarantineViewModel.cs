@@ -188,7 +188,7 @@ namespace SM.SystemShield.ViewModels
             }
 
             // Restore
-            else
+            else if (actionId == QuarantineActions.Restore)
             {
                 RestoreDontPromptAgainChecked = Settings.UserData.RestoreDontPromptAgainChecked;
                 if (!RestoreDontPromptAgainChecked)

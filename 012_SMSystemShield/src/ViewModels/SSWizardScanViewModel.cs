@@ -381,7 +381,7 @@ namespace SM.SystemShield.ViewModels
         /// Action index follows the action combo boxes: 0 quarantines, 1 disinfects, 2 deletes; any
         /// other index runs no action. Success is judged from the ScanResult field, which
         /// Scanner2_OnEndObject writes, not from the call itself. SQ_SUCCESS, SQ_WARNING and
-        /// SQ_NOT_EXIST all count as handled.
+        /// SQ_NOT_EXIST all count as handled; an action that reports nothing leaves SQ_DETECT.
         /// </summary>
         bool CureInfection(int action, CVSEObject avObject)
         {
@@ -389,6 +389,7 @@ namespace SM.SystemShield.ViewModels
             bool isSuccess = false;
             try
             {
+                ScanResult = tagObjectScanResult.SQ_DETECT;
                 switch (action)
                 {
                     case 0:
@@ -433,7 +434,8 @@ namespace SM.SystemShield.ViewModels
                 newObject.Type = iObject.Type;
 
                 CVSEObject avObject = newObject;
-
+                // Until an action reports back, the row is this detection's, with its action failed.
+                Scanner2_OnEndObject(iObject, iDetect);
 
                 // Tries the user's first, second and third actions in turn and stops at the first
                 // success. NeutralizedInfectionsInt rises at most once per detection, and not at

@@ -275,15 +275,16 @@ namespace talnenia.Infrastructure
             }
 
             /// <summary>
-            /// Enabled only when productState is exactly 0. A missing or non-UInt32 value makes the
-            /// casts throw, and the caller skips that product.
+            /// productState packs several fields; the product is enabled when its 0x1000 bit (protection
+            /// on) is set. A missing or non-UInt32 value makes the casts throw, and the caller skips
+            /// that product.
             /// </summary>
             internal SecurityItem(ManagementBaseObject instance)
             {
                 UInt32 state = 0;
                 DisplayName = (string)instance["displayName"];
                 state = (UInt32)instance["productState"];
-                Enabled = (state == 0);
+                Enabled = (state & 0x1000) != 0;
             }
 
             /// <summary>
