@@ -586,6 +586,7 @@ namespace MELBETIX.ABController
             // opens it. It is manual-reset and is never reset here.
             EventWaitHandle updatePrepareWaitEvent = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_UpdateStartedEvent);
             updatePrepareWaitEvent.WaitOne();
+            updatePrepareWaitEvent.Close();
 
 
             // Handlers run on this worker thread, not on the thread that created the controller.

@@ -199,7 +199,7 @@ namespace talnenia.Common
                                                     @""" /i """ + DefsFolder + @"\" + CommonConstants.AVEngineMSI +
                                                     @""" /qn /norestart";
 
-        public string AVEngineUnInstallCommandLine => @"/quiet /x " + DefsFolder + @"\" + CommonConstants.AVEngineMSI;
+        public string AVEngineUnInstallCommandLine => @"/quiet /x """ + DefsFolder + @"\" + CommonConstants.AVEngineMSI + @"""";
 
         /// <summary>
         /// One task per product, for example "ActiveSync-X". Without a matched app, the company

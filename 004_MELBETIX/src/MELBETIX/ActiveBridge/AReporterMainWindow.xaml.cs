@@ -103,6 +103,8 @@ namespace MELBETIX.ActiveBridge
             {
                 if (ex != null)
                     UpdaterUtil.Log(ex.ToString());
+                // A history that cannot be read or sorted leaves nothing to report either.
+                Environment.Exit(0);
             }
         }
 
