@@ -257,12 +257,12 @@ namespace MELBETIX.ABController
             try
             {
                 Guid productIdGUID = this.abManager.GetProductId();
-                int productThisIsolobarController = 0;
-                ApplicationConstants.ProductType.TryGetValue(productIdGUID, out productThisIsolobarController);
-                Controller.Controller.Log("ABController: GetMyInitialState: =" + productThisIsolobarController.ToString(), talnenia.Controller.LogCategory.Debug, LogPriority.High);
+                int productType = 0;
+                ApplicationConstants.ProductType.TryGetValue(productIdGUID, out productType);
+                Controller.Controller.Log("ABController: GetMyInitialState: =" + productType.ToString(), talnenia.Controller.LogCategory.Debug, LogPriority.High);
 
 
-                return productThisIsolobarController;
+                return productType;
             }
             catch (Exception ex)
             {
@@ -466,7 +466,7 @@ namespace MELBETIX.ABController
                     Verb = "runas",
                 };
 
-                Process process = Process.Start(startInfo);
+                Process.Start(startInfo);
             }
             catch (Exception ex)
             {
@@ -584,9 +584,9 @@ namespace MELBETIX.ABController
         {
             // A named event, so another process can signal it. If the event already exists, this
             // opens it. It is manual-reset and is never reset here.
-            EventWaitHandle updatePrepareWaitEvent = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_UpdateStartedEvent);
-            updatePrepareWaitEvent.WaitOne();
-            updatePrepareWaitEvent.Close();
+            EventWaitHandle updateStartedWaitEvent = new EventWaitHandle(false, EventResetMode.ManualReset, CommonConstants.GLOBAL_UpdateStartedEvent);
+            updateStartedWaitEvent.WaitOne();
+            updateStartedWaitEvent.Close();
 
 
             // Handlers run on this worker thread, not on the thread that created the controller.
