@@ -84,7 +84,7 @@ namespace talnenia.Common
             // Lowercasing lets any casing of the executable name match lowercase keys.
             executableName = executableName.ToLower();
 
-            if (ApplicationConstants.ApplicationIdList.ContainsKey(executableName.ToLower()))
+            if (ApplicationConstants.ApplicationIdList.ContainsKey(executableName))
             {
                 ApplicationInfo = ApplicationConstants.ApplicationIdList[executableName];
                 // A null entry stores null here, and the getter then falls back to the company

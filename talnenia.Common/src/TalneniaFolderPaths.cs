@@ -23,7 +23,6 @@ namespace talnenia.Common
             // kept as it is.
             if (System.Environment.GetEnvironmentVariable("VendorName") == null)
             {
-                string envPath = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), CompanyNameFolder);
                 // This sets the variable only in the current process. Child processes started
                 // after this point inherit it.
                 System.Environment.SetEnvironmentVariable("VendorName", CompanyNameFolder);

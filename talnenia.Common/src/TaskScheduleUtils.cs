@@ -1,4 +1,3 @@
-using talnenia.Common;
 using Microsoft.Win32.TaskScheduler;
 using System;
 using System.IO;
@@ -53,7 +52,6 @@ namespace talnenia.Common
 
                     if (task == null)
                     {
-                        settings = null;
                         return null;
                     }
 
@@ -61,14 +59,10 @@ namespace talnenia.Common
 
                     if (td == null) return null;
 
-                    // find triggers for Idle triggering
-                    IdleTrigger idleTrig = null;
-
                     // Only the first trigger's Enabled flag is read. With no triggers, IsEnabled
                     // stays true.
                     foreach (Trigger trig in td.Triggers)
                     {
-                        idleTrig = trig as IdleTrigger;
                         settings.IsEnabled = trig.Enabled;
                         break;
                     }
@@ -158,9 +152,7 @@ namespace talnenia.Common
                     }
                     
 
-                    TaskDefinition td2 = ts.NewTask();
-
-                    td2 = task.Definition;
+                    TaskDefinition td2 = task.Definition;
 
                     // modify trigger
                     trig.Repetition.Interval = TimeSpan.FromHours(hoursInterval);
@@ -198,7 +190,7 @@ namespace talnenia.Common
             try
             {
                 //Create a trigger that will move the task timing every 24 hour
-                Trigger trigger = new DailyTrigger((short)1);
+                Trigger trigger = new DailyTrigger(1);
 
                 // TimeSpan.MinValue means no idle start. Any other value selects an idle trigger
                 // instead of a daily trigger that first fires one day from now.
@@ -326,12 +318,11 @@ namespace talnenia.Common
                     + " " + AppProperties.Instance.ExecutableName
                     + " " + CommonConstants.ActiveMessengerMode;
 
-            // strWorkingDir holds the full executable path and is passed as the executable. The
-            // folder itself is the working directory.
-            string strWorkingDir = Path.Combine(strActionToasterPath, TaskSchedulerConstants.ToasterActionExecutableName);
+            // The folder itself is the working directory.
+            string strExecutablePath = Path.Combine(strActionToasterPath, TaskSchedulerConstants.ToasterActionExecutableName);
 
             // Not forced, so an existing task keeps its current settings.
-            ScheduleATask(strActionToasterPath, strWorkingDir, AppProperties.Instance.ActiveMessengerScheduledTaskName, 
+            ScheduleATask(strActionToasterPath, strExecutablePath, AppProperties.Instance.ActiveMessengerScheduledTaskName, 
                 TaskSchedulerConstants.ToasterScheduledTaskDesc, TaskSchedulerConstants.ToasterScheduledTaskRepetitionInterval, 
                 strArgument, false, TimeSpan.MinValue, true, TaskRunLevel.Highest);
         }
@@ -343,9 +334,9 @@ namespace talnenia.Common
                     + " " + TaskSchedulerConstants.SchedulerCheckForUpdate
                     + " " + CommonConstants.ActiveSyncMode;
 
-            string strWorkingDir = Path.Combine(strActionSmartUpdaterPath, TalneniaFolderPaths.ActiveSyncExecutableName);
+            string strExecutablePath = Path.Combine(strActionSmartUpdaterPath, TalneniaFolderPaths.ActiveSyncExecutableName);
 
-            ScheduleATask(strActionSmartUpdaterPath, strWorkingDir, AppProperties.Instance.ActiveSyncScheduledTaskName, 
+            ScheduleATask(strActionSmartUpdaterPath, strExecutablePath, AppProperties.Instance.ActiveSyncScheduledTaskName, 
                 TaskSchedulerConstants.SmartUpdaterScheduledTaskDesc, TaskSchedulerConstants.SmartUpdaterScheduledTaskRepetitionInterval, 
                 strArgument, false, TimeSpan.MinValue, true, TaskRunLevel.Highest);
         }
@@ -364,9 +355,9 @@ namespace talnenia.Common
                     + " " + CommonConstants.ActiveReporterMode;
 
 
-            string strWorkingDir = Path.Combine(strActionReporterPath, TaskSchedulerConstants.ToasterActionExecutableName);
+            string strExecutablePath = Path.Combine(strActionReporterPath, TaskSchedulerConstants.ToasterActionExecutableName);
 
-            ScheduleATask(strActionReporterPath, strWorkingDir, AppProperties.Instance.ActiveReporterScheduledTaskName,
+            ScheduleATask(strActionReporterPath, strExecutablePath, AppProperties.Instance.ActiveReporterScheduledTaskName,
                 TaskSchedulerConstants.ReporterScheduledTaskDesc, TaskSchedulerConstants.ToasterScheduledTaskRepetitionInterval,
                 strArgument, false, TimeSpan.MinValue, true, TaskRunLevel.Highest);
         }
