@@ -76,7 +76,7 @@ namespace MELBETIX.ActiveBridge
                 this.ReportedItems = new ObservableCollection<HistoryItem>();
                 // ItemsSource is bound before filling, so each Add and each sort swap reaches the
                 // view through change notifications.
-                icStudents.ItemsSource = ReportedItems;
+                icReportedItems.ItemsSource = ReportedItems;
                 foreach (var result in results)
                 {
                     // Rows with an empty tool ID, or one that has no template, are skipped.
@@ -97,12 +97,11 @@ namespace MELBETIX.ActiveBridge
                 if (ReportedItems.Count <= 0)
                     Environment.Exit(0);
 
-                PickerNewShortSorting();
+                SortNewestFirst();
             }
             catch (Exception ex)
             {
-                if (ex != null)
-                    UpdaterUtil.Log(ex.ToString());
+                UpdaterUtil.Log(ex.ToString());
                 // A history that cannot be read or sorted leaves nothing to report either.
                 Environment.Exit(0);
             }
@@ -113,7 +112,7 @@ namespace MELBETIX.ActiveBridge
         /// is strictly older, so equal timestamps keep their read order. For example, ticks 5, 9, 7
         /// end up as 9, 7, 5.
         /// </summary>
-        void PickerNewShortSorting()
+        void SortNewestFirst()
         {
             for (int i = ReportedItems.Count - 1; i >= 0; i--)
                 for (int j = 1; j <= i; j++)
@@ -173,11 +172,9 @@ namespace MELBETIX.ActiveBridge
             // The window is docked to the bottom-right of the work area, which excludes the
             // taskbar. For example, with a right edge of 1920 and a bottom of 1040, the 340x420
             // window sits at Left 1580, Top 620.
-            var width = this.Width;
-            var height = this.Height;
             var workingArea = SystemParameters.WorkArea;
-            this.Left = workingArea.Right - width;
-            this.Top = workingArea.Bottom - height;
+            this.Left = workingArea.Right - this.Width;
+            this.Top = workingArea.Bottom - this.Height;
         }
 
         public string TrialWillExpireText

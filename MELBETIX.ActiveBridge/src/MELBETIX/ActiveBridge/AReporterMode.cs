@@ -1,14 +1,9 @@
 using System;
 using talnenia.Controller;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Threading;
 
 using talnenia.Common;
-using talnenia.Resources;
 using System.Globalization;
-
-using talnenia.Controller.SQLite;
 
 namespace MELBETIX.ActiveBridge
 {
@@ -26,25 +21,19 @@ namespace MELBETIX.ActiveBridge
                 Environment.Exit(0);
             }
 
-            string cmdStr = "";
-            for (int i = 0; i < e.Args.Length; i++)
-            {
-                cmdStr += e.Args[i] + ", ";
-            }
-
             // Compared case-insensitively under the current culture.
-            bool IsExeStart = (e.Args[0].Equals(CommonConstants.AppExecutableName, StringComparison.CurrentCultureIgnoreCase));
-            string landingPage = "";
-            if (IsExeStart)
+            bool isExeStart = e.Args[0].Equals(CommonConstants.AppExecutableName, StringComparison.CurrentCultureIgnoreCase);
+            string appExecutable = "";
+            if (isExeStart)
             {
-                landingPage = e.Args[1].Trim();
+                appExecutable = e.Args[1].Trim();
             }
 
             // Empty when the first argument is not the executable name or the second is blank; the
             // UI culture is then left unchanged.
-            if (!string.IsNullOrEmpty(landingPage))
+            if (!string.IsNullOrEmpty(appExecutable))
             {
-                AppProperties.Instance.SetApplicationInfo(landingPage);
+                AppProperties.Instance.SetApplicationInfo(appExecutable);
 
                 string strLang = talnenia.Common.Settings.AppData.Language;
                 // No stored language falls back to English.
