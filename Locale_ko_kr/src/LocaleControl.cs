@@ -17,9 +17,9 @@ namespace Locale_ko_kr {
 
       // Digit-only tokens index args. Other word tokens name another resource key, such as
       // {ProductName}.
-      Regex enumReg = new Regex(@"\{(?<Token>\w+)\}");
+      Regex tokenRegex = new Regex(@"\{(?<Token>\w+)\}");
 
-      foreach (Match match in enumReg.Matches(localValue)) {
+      foreach (Match match in tokenRegex.Matches(localValue)) {
         int tokenIndex;
         var grp = match.Groups["Token"];
 
