@@ -31,12 +31,12 @@ namespace Phoenix360
         public static void SetAutostartedApp(bool value)
         {
             // Always true, so passing true always schedules the task.
-            bool runBUDIAtStartup = true;//no  option to choose for now so always run it 
+            bool runAtStartup = true;//no  option to choose for now so always run it 
             try
             {
                 if (value)
                 {
-                    if (value == runBUDIAtStartup)
+                    if (value == runAtStartup)
                     {
                         // CodeBase is a URI, and UnescapeDataString turns escapes back, e.g.
                         // "My%20Apps" becomes "My Apps", before the directory is taken.
@@ -80,7 +80,7 @@ namespace Phoenix360
                     {                        
                         // A missing value makes GetValue return null, so ToString throws and the
                         // catch returns the default.
-                        position = key1?.GetValue(ApplicationConstants.APWindowPosition).ToString();
+                        position = key1.GetValue(ApplicationConstants.APWindowPosition).ToString();
                     }
                 }
 
@@ -88,9 +88,9 @@ namespace Phoenix360
                 {
                     // Expects two integers as "x,y", e.g. "120,340" gives (120, 340). Fractional
                     // or incomplete text throws and gives the default.
-                    var Location   = position.Split(',').Select(text => int.Parse(text, System.Globalization.CultureInfo.InvariantCulture)).ToList();
-                    savedPosition.X = Location[0];
-                    savedPosition.Y = Location[1];
+                    var location   = position.Split(',').Select(text => int.Parse(text, System.Globalization.CultureInfo.InvariantCulture)).ToList();
+                    savedPosition.X = location[0];
+                    savedPosition.Y = location[1];
                 }
             }
             catch 
@@ -105,15 +105,14 @@ namespace Phoenix360
         /// </summary>
         public static void SetWindowPosition(Point position)
         {
-            string strLocationCordinates;
-            strLocationCordinates = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0},{1:0}", position.X, position.Y);
+            string strLocationCoordinates = string.Format(System.Globalization.CultureInfo.InvariantCulture, "{0:0},{1:0}", position.X, position.Y);
 
             using (RegistryKey key = RegistryKey.OpenBaseKey(RegistryHive.LocalMachine, RegistryView.Registry32))
             using (RegistryKey key1 = key.OpenSubKey(ApplicationConstants.AppRegistryRootPath, true))
             {
                 if (key1 != null)
                 {
-                    key1?.SetValue(ApplicationConstants.APWindowPosition, strLocationCordinates);
+                    key1.SetValue(ApplicationConstants.APWindowPosition, strLocationCoordinates);
                 }
             }         
         }

@@ -1,9 +1,5 @@
 namespace Phoenix360
 {
-using System.Windows.Controls;
-using Imaging = System.Windows.Media.Imaging;
-using Microsoft.Win32;
-
     public static class Constants
     {
         /// <summary>

@@ -18,7 +18,7 @@ namespace Phoenix360
         /// changes. The monitoring thread writes it and other callers read it.
         /// </summary>
         public bool IsRunning = false;
-        private Thread t = null;
+        private Thread thread = null;
 
         public event EventHandler OnStarted;
         public event EventHandler OnFinished;
@@ -82,10 +82,10 @@ namespace Phoenix360
         {
             while (true)
             {
-                bool SmartUpdaterRunning   = IsProcessRunning(SmartUpdaterConstants.talneniaUpdaterAppFile);
-                bool ActiveSyncRunning     = IsProcessRunning(TalneniaFolderPaths.ActiveSyncExecutableName);
-                bool InProgress            = SmartUpdaterRunning || ActiveSyncRunning;
-                if (InProgress)
+                bool smartUpdaterRunning   = IsProcessRunning(SmartUpdaterConstants.talneniaUpdaterAppFile);
+                bool activeSyncRunning     = IsProcessRunning(TalneniaFolderPaths.ActiveSyncExecutableName);
+                bool inProgress            = smartUpdaterRunning || activeSyncRunning;
+                if (inProgress)
                 {
                     if (!IsRunning)
                     {
@@ -115,10 +115,10 @@ namespace Phoenix360
         {
             bool isByePass     = false;
             bool isRunning     = false;
-            Process[] p        = Process.GetProcessesByName(ProcessName.Replace(".exe", ""));
+            Process[] processes = Process.GetProcessesByName(ProcessName.Replace(".exe", ""));
 
             // If process is running
-            if (p != null && p.Length > 0)
+            if (processes != null && processes.Length > 0)
             {
                 isRunning = true;
             }
@@ -148,13 +148,13 @@ namespace Phoenix360
             OnFinished?.Invoke(this, e);
         }
 
-        private void DoEvent(bool IsRunning)
+        private void DoEvent(bool started)
         {
             // Queued to the UI dispatcher, so handlers run on the UI thread. They may run after
             // the caller has already updated IsRunning.
             Application.Current.Dispatcher.BeginInvoke(new Action(() =>
             {
-                if (IsRunning)
+                if (started)
                 {
                     DoOnStarted(EventArgs.Empty);
                 }
@@ -171,11 +171,11 @@ namespace Phoenix360
         /// </summary>
         public void StopMonitoring()
         {
-            if (t != null && t.IsAlive)
+            if (thread != null && thread.IsAlive)
             {
                 OnStopped?.Invoke(null, null);
-                t.Abort();
-                t = null;
+                thread.Abort();
+                thread = null;
             }
         }
 
@@ -183,10 +183,10 @@ namespace Phoenix360
         {
             try
             {
-                // Only the latest thread is kept in t, and StopMonitoring can abort only that one.
+                // Only the latest thread is kept in the thread field, and StopMonitoring can abort only that one.
                 // Callers check IsRunning before starting.
-                t = new Thread(() => MonitoringThread(ProcessName));
-                t.Start();
+                thread = new Thread(() => MonitoringThread(ProcessName));
+                thread.Start();
             }
             catch (Exception ex)
             {
@@ -198,8 +198,8 @@ namespace Phoenix360
         {
             try
             {
-                t = new Thread(() => MonitoringUpdatingThread());
-                t.Start();
+                thread = new Thread(() => MonitoringUpdatingThread());
+                thread.Start();
             }
             catch (Exception ex)
             {

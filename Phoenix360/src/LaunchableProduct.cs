@@ -122,12 +122,12 @@ namespace Phoenix360
 
                     // Installation is checked only for the chosen browser. Without it, the
                     // activation URL is opened whatever the browser.
-                    bool IsIBPInstalled = CommonUtil.IsByePassInstalled(browser);
-                    if (browser == WebBrowsers.Chrome && IsIBPInstalled)
+                    bool isBPInstalled = CommonUtil.IsByePassInstalled(browser);
+                    if (browser == WebBrowsers.Chrome && isBPInstalled)
                     {
                         CommonUtil.StartBrowserProcess(Constants.ByePassChromeLandingPage, WebBrowsers.Chrome);
                     }
-                    else if (browser == WebBrowsers.FireFox && IsIBPInstalled)
+                    else if (browser == WebBrowsers.FireFox && isBPInstalled)
                     {
                         CommonUtil.StartBrowserProcess(Constants.ByePassFFLandingPage, WebBrowsers.FireFox);
                     }
@@ -135,7 +135,7 @@ namespace Phoenix360
                     {
                         // When installed for a browser other than Chrome or Firefox, the Chrome
                         // landing page is opened with an Unknown browser.
-                        if (IsIBPInstalled)
+                        if (isBPInstalled)
                         {
                             CommonUtil.StartBrowserProcess(Constants.ByePassChromeLandingPage, WebBrowsers.Unknown);
                         }
@@ -179,7 +179,7 @@ namespace Phoenix360
 
                     // For ByePass, install means opening the activation URL, with Unknown when
                     // args names neither Chrome nor Firefox. No installer process is watched.
-                    Process p = CommonUtil.StartBrowserProcess(EntitlementController.Instance.GetBPActivationURL(), browser);
+                    CommonUtil.StartBrowserProcess(EntitlementController.Instance.GetBPActivationURL(), browser);
                     return true;
                 }
 

@@ -14,16 +14,16 @@ namespace Phoenix360
     public class LaunchableProducts
     {
         private InstallerMonitor m_monitor;
-        private List<LaunchableProduct> l_products;
+        private List<LaunchableProduct> m_products;
         public List<LaunchableProduct> Products
         {
             get
             {
-                return l_products;
+                return m_products;
             }
             set
             {
-                l_products = value;
+                m_products = value;
             }
         }
        
@@ -48,10 +48,10 @@ namespace Phoenix360
                 // Temporarily set to not available until we can determine if it actually is available.
                 Products[i].State = LaunchableProductState.NotInstalled;
 
-                bool IsAvailable = false;
-                bool IsInstalled = false;
-                bool HasInstallerName = false;
-                bool IsNewVersionAvailable = false;
+                bool isAvailable = false;
+                bool isInstalled = false;
+                bool isInstallerRunning = false;
+                bool isNewVersionAvailable = false;
 
                 if (Products[i].Name.Equals(CommonConstants.ByePass))
                 {
@@ -66,53 +66,53 @@ namespace Phoenix360
                         Products[i].AssociatedWebBrowsers.Add(WebBrowsers.FireFox);
                     }
 
-                    IsInstalled = (Products[i].AssociatedWebBrowsers.Count > 0);
+                    isInstalled = (Products[i].AssociatedWebBrowsers.Count > 0);
                     // ByePass is always available and is never checked for a newer version.
-                    IsAvailable = true;
+                    isAvailable = true;
                 }
                 else if (Products[i].Name.Equals(CommonConstants.SystemMechanic))
                 {
-                    IsInstalled = CommonUtil.IsProductInstalled(Products[i].Name, Products[i].UninstallGUID);
-                    if (IsInstalled)
+                    isInstalled = CommonUtil.IsProductInstalled(Products[i].Name, Products[i].UninstallGUID);
+                    if (isInstalled)
                     {
                         string minimumVersion = "17.5.0.0";
                         bool isSMAllowed = IsVersionAllowed(SmartUpdaterConstants.SMUninstallGUID, TalneniaFolderPaths.SystemMechanicExecutableName, minimumVersion);
-                        IsInstalled = IsInstalled && isSMAllowed;
+                        isInstalled = isInstalled && isSMAllowed;
                     }
-                    IsAvailable = Products[i].IsAvailable();
-                    IsNewVersionAvailable = Products[i].IsNewVersionAvailable;
+                    isAvailable = Products[i].IsAvailable();
+                    isNewVersionAvailable = Products[i].IsNewVersionAvailable;
                 }
                 else if (Products[i].Name.Equals(CommonConstants.PrivacyGuardian))
                 {
-                    IsInstalled = CommonUtil.IsProductInstalled(Products[i].Name, Products[i].UninstallGUID);
-                    if (IsInstalled)
+                    isInstalled = CommonUtil.IsProductInstalled(Products[i].Name, Products[i].UninstallGUID);
+                    if (isInstalled)
                     {
                         bool isPGAllowed = IsVersionAllowed(CommonConstants.PrivacyGuardian, TalneniaFolderPaths.PrivacyGuardianExecutableName, ApplicationConstants.PG_Version);
-                        IsInstalled = IsInstalled && isPGAllowed;
+                        isInstalled = isInstalled && isPGAllowed;
                     }
-                    IsAvailable = Products[i].IsAvailable();
-                    IsNewVersionAvailable = Products[i].IsNewVersionAvailable;
+                    isAvailable = Products[i].IsAvailable();
+                    isNewVersionAvailable = Products[i].IsNewVersionAvailable;
                 }
                 else
                 {
-                    IsInstalled = CommonUtil.IsProductInstalled(Products[i].Name, Products[i].UninstallGUID);
-                    IsAvailable = Products[i].IsAvailable();
-                    IsNewVersionAvailable = Products[i].IsNewVersionAvailable;
+                    isInstalled = CommonUtil.IsProductInstalled(Products[i].Name, Products[i].UninstallGUID);
+                    isAvailable = Products[i].IsAvailable();
+                    isNewVersionAvailable = Products[i].IsNewVersionAvailable;
                 }
 
                 //Check if any product installation is going on.
-                HasInstallerName = InstallerMonitor.IsProcessRunning(Products[i].InstallerName);
+                isInstallerRunning = InstallerMonitor.IsProcessRunning(Products[i].InstallerName);
 
                 // An installed product counts as Installed only while its installer is not
                 // running. Otherwise it falls through to the availability and Installing checks.
-                if (IsInstalled && !HasInstallerName)
+                if (isInstalled && !isInstallerRunning)
                 {
                     Products[i].State = LaunchableProductState.Installed;
                 }
                 else
                 {
                     // If the product is not available according to the validation service, then we don't need to do any further checks for it.
-                    if (!IsAvailable)
+                    if (!isAvailable)
                     {
                         Products[i].State = LaunchableProductState.NotAvailable;
                         // NotAvailable skips the update check and the path lookup.
@@ -122,14 +122,14 @@ namespace Phoenix360
 
                 // This overrides Installed or NotInstalled. In that case the Installing state and
                 // ProductPath are not touched.
-                if (IsNewVersionAvailable)
+                if (isNewVersionAvailable)
                 {
                     Products[i].State = LaunchableProductState.UpdateAvailable;
                 }
                 else
                 {
                     //Update current state if different product is in the state of  installing or downloading
-                    if (!IsInstalled && HasInstallerName)
+                    if (!isInstalled && isInstallerRunning)
                     {
                         if (Products[i].Name.Equals(CommonConstants.ByePass))
                         {
@@ -235,10 +235,10 @@ namespace Phoenix360
             // The product name is lowercased before ".exe" is appended, e.g. "Foo" becomes
             // "foo.exe".
             string param = CommonConstants.AppExecutableName + " " + ProductName.ToLower() + ".exe -manualCheckForUpdate " + CommonConstants.ActiveSyncMode;//appName should be in lower case
-            int i = CommonUtil.ExecuteProcess(AppProperties.Instance.ActiveSyncExecutable, param, false, 5);
+            int exitCode = CommonUtil.ExecuteProcess(AppProperties.Instance.ActiveSyncExecutable, param, false, 5);
             // Exit code 0 means the update was handed to ActiveSync. Any other code leaves the
             // state unchanged.
-            var result = (i == 0);
+            var result = (exitCode == 0);
             if (result)
             {
                 if (!m_monitor.IsRunning)
@@ -258,8 +258,8 @@ namespace Phoenix360
         public bool InstallProduct(string ProductName, string args = "")
         {
             int i = GetProductIdByName(ProductName);
-            bool IsActive = Products[i].Install(args);
-            if (IsActive)
+            bool installStarted = Products[i].Install(args);
+            if (installStarted)
             {
                 if (ProductName.Equals(CommonConstants.ByePass))
                 {
@@ -270,7 +270,7 @@ namespace Phoenix360
 
                 MonitorProduct(ProductName, null);
             }
-            return IsActive; 
+            return installStarted; 
         }
 
         public void MonitorProduct(string ProductName, EventHandler monitor_OnStopped = null)
@@ -302,12 +302,12 @@ namespace Phoenix360
              refreshing the ch3 active panel one more time after the SP
              installation is complete. This will allow ch3 active panel
              to render SP installation button.*/
-            var eventWaitHandle_ = new EventWaitHandle(
+            var refreshEvent = new EventWaitHandle(
                           false, EventResetMode.ManualReset,
                           CommonConstants.GLOBAL_ActivePanelRefreshEvent);
             //signal ch3 to refersh/reload using named event.
-            eventWaitHandle_.Set();
-            eventWaitHandle_.Close();
+            refreshEvent.Set();
+            refreshEvent.Close();
 
             // Aborting the thread here stops the repeated Finished events from the give-up path.
             if (m_monitor != null)

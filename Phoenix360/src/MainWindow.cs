@@ -300,16 +300,16 @@ namespace Phoenix360
             }
         }
 
-        private bool pGMUpdateAvailableBtn = true;
+        private bool pGUpdateAvailableBtn = true;
         public bool PGUpdateAvailableBtn
         {
             get
             {
-                return this.pGMUpdateAvailableBtn;
+                return this.pGUpdateAvailableBtn;
             }
             set
             {
-                this.pGMUpdateAvailableBtn = value;
+                this.pGUpdateAvailableBtn = value;
                 this.OnPropertyChanged("PGUpdateAvailableBtn");
             }
         }
@@ -410,16 +410,16 @@ namespace Phoenix360
             }
         }
 
-        private bool sMPCommingSoon;
+        private bool sMCommingSoon;
         public bool SMCommingSoon
         {
             get
             {
-                return this.sMPCommingSoon;
+                return this.sMCommingSoon;
             }
             set
             {
-                this.sMPCommingSoon = value;
+                this.sMCommingSoon = value;
                 this.OnPropertyChanged("SMCommingSoon");
             }
         }
@@ -438,16 +438,16 @@ namespace Phoenix360
             }
         }
 
-        private bool mKPCommingSoon;
+        private bool mKCommingSoon;
         public bool MKCommingSoon
         {
             get
             {
-                return this.mKPCommingSoon;
+                return this.mKCommingSoon;
             }
             set
             {
-                this.mKPCommingSoon = value;
+                this.mKCommingSoon = value;
                 this.OnPropertyChanged("MKCommingSoon");
             }
         }
@@ -545,7 +545,7 @@ namespace Phoenix360
                         Topmost = false;
 
 
-                }), new object[] { });
+                }));
             }
         }
 
@@ -978,7 +978,7 @@ namespace Phoenix360
         private void SetBPBtnState(LaunchableProductState state)
         {
             GlobalUIEvents.FireAnimationEvent(false);
-            LaunchableProduct BPProduct = this.m_Products.GetProductByName(CommonConstants.ByePass);
+            LaunchableProduct bpProduct = this.m_Products.GetProductByName(CommonConstants.ByePass);
             bool chromeInstalled = !String.IsNullOrEmpty(CommonUtil.GetBrowserLocation(WebBrowsers.Chrome));
             bool firefoxInstalled = !String.IsNullOrEmpty(CommonUtil.GetBrowserLocation(WebBrowsers.FireFox));
             bool extPresentInChrome = false;
@@ -989,13 +989,13 @@ namespace Phoenix360
             this.ChromeAndFirefoxGridVisible = (chromeInstalled && firefoxInstalled);
             
             // For updating the buttons based on Browser Extension is available for specific browsers
-            foreach (WebBrowsers browsers in BPProduct.AssociatedWebBrowsers)
+            foreach (WebBrowsers browser in bpProduct.AssociatedWebBrowsers)
             {
-                if (browsers == WebBrowsers.Chrome)
+                if (browser == WebBrowsers.Chrome)
                 {
                     extPresentInChrome = true;
                 }
-                if (browsers == WebBrowsers.FireFox)
+                if (browser == WebBrowsers.FireFox)
                 {
                     extPresentInFirefox = true;
                 }
@@ -1304,7 +1304,7 @@ namespace Phoenix360
         }
         #endregion
 
-        #region Click Event HAndling for the buttons
+        #region Click Event Handling for the buttons
 
         public void PGInstallBtnClicked()
         {
