@@ -1,21 +1,11 @@
 using Microsoft.Win32;
-using Newtonsoft.Json.Linq;
-using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
-using System.Linq;
 using System.IO;
 using System.Diagnostics;
-using Microsoft.Win32.SafeHandles;
 using System.Globalization;
-using System.Security.AccessControl;
-using System.Security.Principal;
-using System.Security.Cryptography;
-using System.Management;
 using talnenia.SDK.Helper;
-using static talnenia.SDK.Helper.StringConstants;
 using talnenia.SDK.Model;
-using System.IO.Pipes;
 
 namespace talnenia.SDK
 {
@@ -41,7 +31,7 @@ namespace talnenia.SDK
                 // below are built from it.
                 string linkPath = folderPath + "\\Packages" + "\\Microsoft.MicrosoftEdge_8wekyb3d8bbwe";
                 string strFolderPath1 = string.Empty;
-                bool bln = false;
+                bool historyCleared = false;
                 ConfigKeyHelper key = new ConfigKeyHelper();
                 // A null list throws here and is caught by the outer catch. An empty list goes
                 // straight to the counter check, which then does nothing.
@@ -58,15 +48,15 @@ namespace talnenia.SDK
                             case BrowserAttribute.WebsiteHistory:
                             case BrowserAttribute.Autocomplete:
                                 // AddressBarHistory, WebsiteHistory and Autocomplete share this
-                                // block. bln makes it run only once per call when several of them,
-                                // or duplicates, are in the list.
-                                if (!bln)
+                                // block. historyCleared makes it run only once per call when several
+                                // of them, or duplicates, are in the list.
+                                if (!historyCleared)
                                 {
                                     DeleteFolderAndFile(Environment.GetFolderPath(Environment.SpecialFolder.History), true);
-                                    Process DelPro = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess 1");
+                                    Process clearHistoryProcess = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess 1");
                                     // Blocks until the external process exits, so the folder
                                     // deletions that follow do not run while it is still working.
-                                    DelPro.WaitForExit();
+                                    clearHistoryProcess.WaitForExit();
                                     strFolderPath1 = folderPath + "\\Microsoft" + "\\WebsiteCache";
                                     DeleteFolderAndFile(strFolderPath1, true);
                                     strFolderPath1 = folderPath + "\\Microsoft" + "\\Windows" + "\\History" + "\\history.ie5";
@@ -89,7 +79,7 @@ namespace talnenia.SDK
                                     DeleteFolderAndFile(strFolderPath1, true);
                                     strFolderPath1 = linkPath + "\\AC" + "\\MicrosoftEdge" + "\\User" + "\\Default" + "\\Recovery" + "\\Active";
                                     DeleteFolderAndFile(strFolderPath1, true);
-                                    bln = true;
+                                    historyCleared = true;
                                 }
                                 break;
                             case BrowserAttribute.BrowserCache:
@@ -145,12 +135,12 @@ namespace talnenia.SDK
                                 strFolderPath1 = Directory.GetParent(LocalAppData).FullName + "\\Roaming" + "\\Microsoft" + "\\Windows" + "\\Recent"; DeleteFolderAndFile(strFolderPath1, true);                                
                                 // The history block above starts the same process, so selecting
                                 // both runs it twice.
-                                Process DelPro1 = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess 8");
-                                DelPro1.WaitForExit();
+                                Process clearTempFilesProcess = Process.Start("rundll32.exe", "InetCpl.cpl,ClearMyTracksByProcess 8");
+                                clearTempFilesProcess.WaitForExit();
                                 break;
                         }
                     }
-                    catch (Exception exe) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearEdgeHistory => switch (attr)"); }
+                    catch (Exception ex) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearEdgeHistory => switch (attr)"); }
                 }
                 //Update TotalCookieClears count.
                 try
@@ -185,11 +175,11 @@ namespace talnenia.SDK
                     if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearEdgeHistory => Attributes");
                 }
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
                 // This outer catch logs whether or not debugLogging is on, unlike the Opera and
                 // Firefox methods.
-                Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearEdgeHistory");
+                Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearEdgeHistory");
             }
         }
 
@@ -251,15 +241,13 @@ namespace talnenia.SDK
                                 strFolderPath = LocalAppData + "\\Google\\Chrome\\User Data\\Default\\Web Data-journal";
                                 DeleteFolderAndFile(strFolderPath, false);
 
-                                GoogleChrome ch = new GoogleChrome();
-                                ch.GetHistory();
+                                new GoogleChrome().GetHistory();
                                 break;
                             case BrowserAttribute.BrowserCache:
                                 // Deletes whatever strFolderPath holds at this moment. That is the
                                 // initial Cache path only if no earlier attribute in this call
                                 // reassigned it.
                                 DeleteFolderAndFile(strFolderPath, true);
-                                string folderpath = Environment.GetEnvironmentVariable("USERPROFILE") + "\\AppData\\Local\\Google\\Chrome\\User Data\\Default\\";
                                 DeleteFolderAndFile(strFolderPath, true);
                                 strFolderPath = LocalAppData + "\\Google\\Chrome\\User Data\\Default\\Cache";
                                 DeleteFolderAndFile(strFolderPath, true);
@@ -296,12 +284,12 @@ namespace talnenia.SDK
                                 key.Update("CookiesLastCleared", DateTime.Now.ToString(CultureInfo.InvariantCulture));
                                 break;
                             case BrowserAttribute.MicrosoftSilverlight:
-                                string userRoaming = Environment.GetEnvironmentVariable("localappdata");
+                                string appDataFolder = Environment.GetEnvironmentVariable("localappdata");
                                 // The parent of LocalAppData is the AppData folder, so LocalLow is
                                 // its sibling. For example, ...\AppData\Local gives
                                 // ...\AppData\LocalLow\Microsoft\Silverlight\is.
-                                userRoaming = Directory.GetParent(userRoaming).FullName;
-                                string strFolderMS = userRoaming + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
+                                appDataFolder = Directory.GetParent(appDataFolder).FullName;
+                                string strFolderMS = appDataFolder + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
                                 DeleteFolderAndFile(strFolderMS, true);
                                 break;
                             case BrowserAttribute.TemporaryInternetFiles:
@@ -341,7 +329,7 @@ namespace talnenia.SDK
                         }
 
                     }
-                    catch (Exception exe) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearChromeHistory => switch (attr)"); }
+                    catch (Exception ex) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearChromeHistory => switch (attr)"); }
                 }
                 //Update TotalCookieClears count.
                 try
@@ -376,9 +364,9 @@ namespace talnenia.SDK
                     if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearChromeHistory => Attributes");
                 }
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearChromeHistory");
+                Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearChromeHistory");
             }
         }
         //Opera 
@@ -458,11 +446,11 @@ namespace talnenia.SDK
                                 key.Update("CookiesLastCleared", DateTime.Now.ToString(CultureInfo.InvariantCulture));
                                 break;
                             case BrowserAttribute.MicrosoftSilverlight:
-                                string localAppData = Environment.GetEnvironmentVariable("localappdata");
+                                string appDataFolder = Environment.GetEnvironmentVariable("localappdata");
                                 // Same LocalLow derivation as in the Chrome method: the parent of
                                 // the local folder, then its LocalLow sibling.
-                                localAppData = Directory.GetParent(localAppData).FullName;
-                                string strFolderMS = localAppData + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
+                                appDataFolder = Directory.GetParent(appDataFolder).FullName;
+                                string strFolderMS = appDataFolder + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
                                 DeleteFolderAndFile(strFolderMS, true); 
                                 break;
                             case BrowserAttribute.TemporaryInternetFiles:
@@ -497,7 +485,7 @@ namespace talnenia.SDK
                                 break;
                         }
                     }
-                    catch (Exception exe) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearOperaHistory => switch (attr)"); }
+                    catch (Exception ex) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearOperaHistory => switch (attr)"); }
                 }
                 //Update TotalCookieClears count.
                 try
@@ -522,17 +510,17 @@ namespace talnenia.SDK
                     if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearOperaHistory => Attributes");
                 }
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
-                if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearOperaHistory");
+                if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearOperaHistory");
             }
         }
         //Mozilla Firefox
         private void ClearFirefoxHistory(List<BrowserAttribute> Attributes)
         {
             // The profile folder name comes from ReadFirefoxProfile. Caches are cleared under the
-            // local copy (profile); databases, session and form data are cleared under the roaming
-            // copy (profile1).
+            // local copy (localProfile); databases, session and form data are cleared under the
+            // roaming copy (roamingProfile).
             try
             {
                 string path = ReadFirefoxProfile();
@@ -540,24 +528,22 @@ namespace talnenia.SDK
                 // Expects an entry with at least one '/', for example "Profiles/abc.default" gives
                 // "abc.default" at index 1. With no '/' the index throws, and a null path throws
                 // on Split. Either way the outer catch ends the method with nothing cleared.
-                string[] profilename = path.Split('/');
-                string u = Helper.Helper.GetLocalAppDataPath();
-                string m = Path.Combine(u, "Mozilla");
-                string f = Path.Combine(m, "firefox");
-                string p = Path.Combine(f, "Profiles");
+                string[] profilePathParts = path.Split('/');
+                string mozillaFolder = Path.Combine(LocalAppData, "Mozilla");
+                string firefoxFolder = Path.Combine(mozillaFolder, "firefox");
+                string profilesFolder = Path.Combine(firefoxFolder, "Profiles");
                 // Local-side profile folder, used for the cache, thumbnails and safebrowsing
                 // entries below.
-                string profile = Path.Combine(p, profilename[1]);
+                string localProfile = Path.Combine(profilesFolder, profilePathParts[1]);
                 string strFolderPath1 = string.Empty;
-                string ab = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
-                m = Path.Combine(ab, "Mozilla");
-                f = Path.Combine(m, "firefox");
-                p = Path.Combine(f, "Profiles");
+                string roamingAppData = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData);
+                mozillaFolder = Path.Combine(roamingAppData, "Mozilla");
+                firefoxFolder = Path.Combine(mozillaFolder, "firefox");
+                profilesFolder = Path.Combine(firefoxFolder, "Profiles");
                 // Roaming-side profile folder with the same name, used for the SQLite databases
                 // and session backups.
-                string profile1 = Path.Combine(p, profilename[1]);
-                strFolderPath1 = profile1;
-                bool blnl = false;
+                string roamingProfile = Path.Combine(profilesFolder, profilePathParts[1]);
+                bool autocompleteCleared = false;
                 ConfigKeyHelper key = new ConfigKeyHelper();
                 foreach (BrowserAttribute attr in Attributes)
                 {
@@ -569,47 +555,47 @@ namespace talnenia.SDK
                             case BrowserAttribute.AddressBarHistory:
                                 // The places database is passed as a SQLite connection string
                                 // ("Data Source=" plus the file path), not as a bare path.
-                                strFolderPath1 = "Data Source=" + profile1 + "\\places.sqlite";
+                                strFolderPath1 = "Data Source=" + roamingProfile + "\\places.sqlite";
                                 DeleteFFPlacesDB(strFolderPath1);
-                                strFolderPath1 = profile1 + "\\sessionstore-backups";
+                                strFolderPath1 = roamingProfile + "\\sessionstore-backups";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile1 + "\\formhistory.sqlite";
+                                strFolderPath1 = roamingProfile + "\\formhistory.sqlite";
                                 DeleteFolderAndFile(strFolderPath1,false);
                                 break;
                             case BrowserAttribute.Autocomplete:
-                                // blnl is set only in this case, so it only keeps a repeated
-                                // Autocomplete entry from running this block twice.
-                                if (!blnl)
+                                // autocompleteCleared is set only in this case, so it only keeps a
+                                // repeated Autocomplete entry from running this block twice.
+                                if (!autocompleteCleared)
                                 {
-                                    strFolderPath1 = profile + "\\cache2\\";
+                                    strFolderPath1 = localProfile + "\\cache2\\";
                                     DeleteFolderAndFile(strFolderPath1, true);
-                                    strFolderPath1 = profile + "\\OfflineCache\\";
+                                    strFolderPath1 = localProfile + "\\OfflineCache\\";
                                     DeleteFolderAndFile(strFolderPath1, true);
-                                    strFolderPath1 = profile + "\\startupCache";
+                                    strFolderPath1 = localProfile + "\\startupCache";
                                     DeleteFolderAndFile(strFolderPath1, true);
-                                    strFolderPath1 = profile + "\\thumbnails";
+                                    strFolderPath1 = localProfile + "\\thumbnails";
                                     DeleteFolderAndFile(strFolderPath1, true);
-                                    strFolderPath1 = "Data Source=" + profile1 + "\\places.sqlite";
+                                    strFolderPath1 = "Data Source=" + roamingProfile + "\\places.sqlite";
                                     DeleteFFPlacesDB(strFolderPath1);
-                                    strFolderPath1 = profile1 + "\\search.sqlite";
+                                    strFolderPath1 = roamingProfile + "\\search.sqlite";
                                     DeleteFolderAndFile(strFolderPath1,false);
-                                    strFolderPath1 = profile1 + "\\search.json";
+                                    strFolderPath1 = roamingProfile + "\\search.json";
                                     DeleteFolderAndFile(strFolderPath1, false);
-                                    strFolderPath1 = profile1 + "\\formhistory.sqlite";
+                                    strFolderPath1 = roamingProfile + "\\formhistory.sqlite";
                                     DeleteFolderAndFile(strFolderPath1, false);
-                                    blnl = true;
+                                    autocompleteCleared = true;
                                 }
                                 break;
                             case BrowserAttribute.BrowserCache:
-                                strFolderPath1 = profile + "\\cache2\\";
+                                strFolderPath1 = localProfile + "\\cache2\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\OfflineCache\\";
+                                strFolderPath1 = localProfile + "\\OfflineCache\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\startupCache\\";
+                                strFolderPath1 = localProfile + "\\startupCache\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\thumbnails\\";
+                                strFolderPath1 = localProfile + "\\thumbnails\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\safebrowsing\\";
+                                strFolderPath1 = localProfile + "\\safebrowsing\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
                                 break;
                             case BrowserAttribute.FlashCookies:
@@ -622,51 +608,50 @@ namespace talnenia.SDK
                                 DeleteFolderAndFile(strFolderPath1, true);
                                 break;
                             case BrowserAttribute.HTTPCookies:
-                                strFolderPath1 = profile1;
                                 // Same connection-string form, here for the cookies database.
-                                strFolderPath1 = "Data Source=" + strFolderPath1 + "\\cookies.sqlite";
+                                strFolderPath1 = "Data Source=" + roamingProfile + "\\cookies.sqlite";
                                 DeleteFFCookiesDB(strFolderPath1);
                                 // Skipped when DeleteFFCookiesDB throws.
                                 key.Update("CookiesLastCleared", DateTime.Now.ToString(CultureInfo.InvariantCulture));
                                 break;
                             case BrowserAttribute.MicrosoftSilverlight:
-                                string userRoaming = Environment.GetEnvironmentVariable("localappdata");
-                                userRoaming = Directory.GetParent(userRoaming).FullName;
-                                string strFolderMS = userRoaming + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
+                                string appDataFolder = Environment.GetEnvironmentVariable("localappdata");
+                                appDataFolder = Directory.GetParent(appDataFolder).FullName;
+                                string strFolderMS = appDataFolder + "\\LocalLow" + "\\Microsoft" + "\\Silverlight" + "\\is";
                                 DeleteFolderAndFile(strFolderMS, true);
                                 break;
                             case BrowserAttribute.TemporaryInternetFiles:
-                                strFolderPath1 = profile + "\\thumbnails";
+                                strFolderPath1 = localProfile + "\\thumbnails";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile1 + "\\sessionstore-backups";
+                                strFolderPath1 = roamingProfile + "\\sessionstore-backups";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\cache2\\";
+                                strFolderPath1 = localProfile + "\\cache2\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\startupCache\\";
+                                strFolderPath1 = localProfile + "\\startupCache\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile + "\\thumbnails\\";
+                                strFolderPath1 = localProfile + "\\thumbnails\\";
                                 DeleteFolderAndFile(strFolderPath1, true);
                                 break;
                             case BrowserAttribute.WebsiteHistory:
-                                strFolderPath1 = "Data Source=" + profile1 + "\\places.sqlite";
+                                strFolderPath1 = "Data Source=" + roamingProfile + "\\places.sqlite";
                                 DeleteFFPlacesDB(strFolderPath1);
-                                strFolderPath1 = profile1 + "\\formhistory.sqlite";
+                                strFolderPath1 = roamingProfile + "\\formhistory.sqlite";
                                 DeleteFolderAndFile(strFolderPath1, true);
-                                strFolderPath1 = profile1 + "\\sessionstore-backups";
+                                strFolderPath1 = roamingProfile + "\\sessionstore-backups";
                                 DeleteFolderAndFile(strFolderPath1, true);
                                 break;
                         }
                     }
-                    catch (Exception exe) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearFirefoxHistory => switch (attr)"); }
+                    catch (Exception ex) { if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearFirefoxHistory => switch (attr)"); }
                 }
                 //Update TotalCookieClears count.
                 try
                 {
                     // formhistory.sqlite is deleted again after the loop whenever Autocomplete is
-                    // selected, regardless of the blnl flag.
+                    // selected, regardless of the autocompleteCleared flag.
                     if (Attributes.Contains(BrowserAttribute.Autocomplete))
                     {
-                        strFolderPath1 = profile1 + "\\formhistory.sqlite";
+                        strFolderPath1 = roamingProfile + "\\formhistory.sqlite";
                         DeleteFolderAndFile(strFolderPath1, false);
                     }
                     // Same once-per-call counter rule as the other browser methods.
@@ -688,10 +673,10 @@ namespace talnenia.SDK
                     if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearFirefoxHistory- Update TotalCookieClears count.");
                 }
             }
-            catch (Exception exe)
+            catch (Exception ex)
             {
                 // Logged only when debugLogging is on, so a failure here can pass with no record.
-                if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(exe, "BrowserFingerprinting => ClearFirefoxHistory");
+                if (StringConstants.debugLogging) Helper.Helper.WriteLogEntries(ex, "BrowserFingerprinting => ClearFirefoxHistory");
             }
         }
     }
