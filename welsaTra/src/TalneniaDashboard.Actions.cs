@@ -307,7 +307,7 @@ namespace welsaTra
             e.Handled = true;
             try
             {
-                if (IsRegistryKeyExists && isTempEllaLioPathGet && e.OriginalSource == EllaLio_TabControl)
+                if (IsRegistryKeyExists && isLocalAppDataPathFound && e.OriginalSource == EllaLio_TabControl)
                 {
 
                     if (tabItmDashboard.IsSelected)
@@ -551,11 +551,11 @@ namespace welsaTra
         {
             try
             {
-                bool isTrailCountersetscreenShown = false;
+                bool isWelcomeScreenShown = false;
                 // When the local path or the registry is missing, an error is shown and
                 // CloseEllaLio is called. The timer and IPM setup is skipped, but the config read
                 // and the indicator animation below still run.
-                if (isTempEllaLioPathGet == false)
+                if (isLocalAppDataPathFound == false)
                 {
                     Talnenia_Notifications error = new Talnenia_Notifications(this, "Error", "Not able to detect LOCAL file path, please contact to support!", NotificationsType.Error, true);
                     error.Owner = this;
@@ -578,7 +578,7 @@ namespace welsaTra
                     if (configKeyHelper.GetAppValue("HasSeenHowTo") == "false" || TalneniaVersion == ModelHelper.EnumHelper.TalneniaVersion.Unlicensed.ToString())
                     {
                         notifyIcon.Visibility = Visibility.Visible;
-                        isTrailCountersetscreenShown = true;
+                        isWelcomeScreenShown = true;
 
                         winTrialScreen1 = new Talnenia_WelcomeScreen(this, languageDictionary);
                         Helper.WriteLogEntries("Ready to show winTrialScreen1", "TalneniaDashboard => TALNENIA_Loaded");
@@ -638,9 +638,9 @@ namespace welsaTra
                 // short-circuits, so the flags are not parsed when the welcome screen was shown.
                 if (TalneniaVersion != ModelHelper.EnumHelper.TalneniaVersion.Free.ToString()
                     && TalneniaVersion != ModelHelper.EnumHelper.TalneniaVersion.Unlicensed.ToString()
-                    && (isTrailCountersetscreenShown || Convert.ToBoolean(configKeyList[ConfigKey.GlobalFGChangesCH]) || Convert.ToBoolean(configKeyList[ConfigKey.GlobalFGChangesFF]) || Convert.ToBoolean(configKeyList[ConfigKey.GlobalFGChangesOPERA]))
+                    && (isWelcomeScreenShown || Convert.ToBoolean(configKeyList[ConfigKey.GlobalFGChangesCH]) || Convert.ToBoolean(configKeyList[ConfigKey.GlobalFGChangesFF]) || Convert.ToBoolean(configKeyList[ConfigKey.GlobalFGChangesOPERA]))
                                )
-                    BrowserExtensionEnableFunctionality(isTrailCountersetscreenShown, configKeyList);
+                    BrowserExtensionEnableFunctionality(isWelcomeScreenShown, configKeyList);
 
 
                 Helper.WriteLogEntries("Privacy Activation Indicator Animation begins", "TalneniaDashboard => TALNENIA_Loaded");
@@ -773,14 +773,14 @@ namespace welsaTra
                     }
                     break;
                 // These case labels must match the caller's string exactly as spelled.
-                case "UnprotectUnprotectedBrowsersedBrowsers":
+                case "UnprotectedBrowsers":
                     try
                     {
                         tabItmBrowsers.IsSelected = true;
                     }
                     catch (Exception Ex)
                     {
-                        Helper.WriteLogEntries(Ex, "TalneniaDashboard => SelectBrowserTab => UnprotectUnprotectedBrowsersedBrowsers");
+                        Helper.WriteLogEntries(Ex, "TalneniaDashboard => SelectBrowserTab => UnprotectedBrowsers");
                     }
                     break;
                     
@@ -911,9 +911,9 @@ namespace welsaTra
             try
             {
                 popupOverlayHelper.Visibility = Visibility.Visible;
-                Talnenia_ClearDataPopup winKeepCookiesAndCllearCache = new Talnenia_ClearDataPopup(this, browser, languageDictionary);
-                winKeepCookiesAndCllearCache.Owner = this;
-                winKeepCookiesAndCllearCache.ShowDialog();
+                Talnenia_ClearDataPopup clearDataPopup = new Talnenia_ClearDataPopup(this, browser, languageDictionary);
+                clearDataPopup.Owner = this;
+                clearDataPopup.ShowDialog();
             }
             catch (Exception Ex)
             {

@@ -423,7 +423,7 @@ namespace welsaTra
             if (!IsTrackingDetectionEnabled)
                 NavigateTabItem("TrackingDetection");
             else if (!IsBrowserEnabled)
-                NavigateTabItem("UnprotectUnprotectedBrowsersedBrowsers");
+                NavigateTabItem("UnprotectedBrowsers");
             else if (!IsVPNConnected && TalneniaVersion == EnumHelper.TalneniaVersion.Elite.ToString())
                 NavigateTabItem(nameof(Indicator.VPN));
             else

@@ -87,8 +87,7 @@ namespace welsaTra
             string guid = string.Empty;
             try
             {
-                Guid g = Guid.NewGuid();
-                guid = g.ToString();
+                guid = Guid.NewGuid().ToString();
             }
             catch (Exception generalException)
             {
@@ -482,13 +481,13 @@ namespace welsaTra
                 {
                     this.Dispatcher.BeginInvoke(new Action(() =>
                     {
-                        TrackingAttemptNotification bc = new TrackingAttemptNotification(trackingCount, message)
+                        TrackingAttemptNotification trackingNotification = new TrackingAttemptNotification(trackingCount, message)
                         {
                             OpenSettingView = () => { OpenSettingView(); },
                             OpenReportsTrackingHistory = () => { OpenReportsTrackingHistory(); }
                         };
                         if (!TaskbarIcon.IsIPMOpen)
-                            notifyIcon.ShowCustomBalloon(bc, PopupAnimation.Slide, 6000, BalloonPosition.BottomRight);
+                            notifyIcon.ShowCustomBalloon(trackingNotification, PopupAnimation.Slide, 6000, BalloonPosition.BottomRight);
                     }));
                     GetLastTrackingId();
                 }

@@ -157,21 +157,21 @@ namespace welsaTra
             try
             {
                 ConfigKeyHelper configKeyHelper = new ConfigKeyHelper();
-                var TopFiveWebsites = Task<List<TopTrackingWebsites>>.Factory.StartNew(talneniaHelper.GetTopFiveTrackingWebsites).ContinueWith(prev => {
+                Task<List<TopTrackingWebsites>>.Factory.StartNew(talneniaHelper.GetTopFiveTrackingWebsites).ContinueWith(prev => {
                     dashboard.TopFiveTrackingSites = prev.Result;
 
                     FillTopFiveTrackingSitesDetails(prev.Result);
                     return prev.Result;
                 });
 
-                var AtttemptCount = Task<TrackingAttempt>.Factory.StartNew(talneniaHelper.GetTrackingAttemptCount).ContinueWith(prev => {
+                Task<TrackingAttempt>.Factory.StartNew(talneniaHelper.GetTrackingAttemptCount).ContinueWith(prev => {
                     dashboard.TrackingAttemptCount = prev.Result;
 
                     UpdateBlockedTrackingAttempDetails(prev.Result);
                     return prev.Result;
                 });
 
-                var BrowseredCleared = Task<BrowsingDataCleared>.Factory.StartNew(talneniaHelper.GetBrowsingDataCleared).ContinueWith(prev => {
+                Task<BrowsingDataCleared>.Factory.StartNew(talneniaHelper.GetBrowsingDataCleared).ContinueWith(prev => {
                     dashboard.BrowsingDataCleared = prev.Result;
 
                     #region Update Cookie cleared info.
@@ -182,14 +182,14 @@ namespace welsaTra
                     return prev.Result;
                 });
 
-                var privacyScore = Task<int>.Factory.StartNew(talneniaHelper.GetPrivacyScore).ContinueWith(prev => {
+                Task<int>.Factory.StartNew(talneniaHelper.GetPrivacyScore).ContinueWith(prev => {
                         dashboard.PrivacyScore = prev.Result;
 
                         PrivacyScoreValue = prev.Result;
                         return prev.Result;
                     });
 
-                var cookiecount = Task<BrowserCookieCount>.Factory.StartNew(talneniaHelper.GetCookieCount).ContinueWith(prev => {
+                Task<BrowserCookieCount>.Factory.StartNew(talneniaHelper.GetCookieCount).ContinueWith(prev => {
                     // If there is no count, the model and the per-browser counts keep their
                     // earlier values.
                     if (prev != null && prev.Result != null)
@@ -207,12 +207,12 @@ namespace welsaTra
                     return prev.Result;
                 });
 
-                var weeklycookiecount = Task<int?>.Factory.StartNew(talneniaHelper.GetWeeklyCookiesCleared).ContinueWith(prev => {
+                Task<int?>.Factory.StartNew(talneniaHelper.GetWeeklyCookiesCleared).ContinueWith(prev => {
                     dashboard.WeeklyCookiesCleared = prev.Result;
                     return prev.Result;
                 });
 
-                var BrowserStatus = Task<BrowserStatus>.Factory.StartNew(() => talneniaHelper.GetFingerprintStatusforBrowsers()).ContinueWith(prev => {
+                Task<BrowserStatus>.Factory.StartNew(() => talneniaHelper.GetFingerprintStatusforBrowsers()).ContinueWith(prev => {
                     if (prev != null && prev.Result != null)
                     {
                         // True when fingerprint protection is on for at least one of the five
@@ -278,12 +278,12 @@ namespace welsaTra
         {
             try
             {
-                Talnenia_Notifications i = new Talnenia_Notifications(this, caption, message, NotificationsType.Error,true);
-                i.Owner = this;
-                i.Topmost = setTopMost;
+                Talnenia_Notifications notification = new Talnenia_Notifications(this, caption, message, NotificationsType.Error,true);
+                notification.Owner = this;
+                notification.Topmost = setTopMost;
                 // The overlay is shown before ShowDialog, which blocks until the dialog closes.
                 popupOverlayHelper.Visibility = Visibility.Visible;
-                i.ShowDialog();
+                notification.ShowDialog();
             }
             catch (Exception ex)
             {
@@ -300,13 +300,12 @@ namespace welsaTra
             {
                 // The certificate counts as expired 24 hours after its last write. For example, a
                 // file written yesterday at 09:00 is expired at 09:01 today.
-                DateTime lastWrittenOn = new DateTime();
                 string currentDirectoryPath = Directory.GetCurrentDirectory();
                 // For a missing file, GetLastWriteTime returns a 1601 date, so a missing file also
                 // reads as expired. This is the configuration GetNewVPNCert writes.
-                lastWrittenOn = File.GetLastWriteTime(currentDirectoryPath + "\\openvpn\\x86\\PrivacyGuardian.ovpn");
-                FileInfo f = new FileInfo(currentDirectoryPath + "\\openvpn\\x86\\PrivacyGuardian.ovpn");
-                if (lastWrittenOn.AddHours(24) < DateTime.Now || !f.Exists)
+                DateTime lastWrittenOn = File.GetLastWriteTime(currentDirectoryPath + "\\openvpn\\x86\\PrivacyGuardian.ovpn");
+                FileInfo certFile = new FileInfo(currentDirectoryPath + "\\openvpn\\x86\\PrivacyGuardian.ovpn");
+                if (lastWrittenOn.AddHours(24) < DateTime.Now || !certFile.Exists)
                 {
                     return true;
                 }
@@ -356,7 +355,6 @@ namespace welsaTra
                 // returns false.
                 if (apiStatus == "success")
                 {
-                    var certificate = cert;
                     string exactPath = Directory.GetCurrentDirectory() + "\\openvpn\\x86\\PrivacyGuardian.ovpn";
                     if (File.Exists(exactPath))
                     {
@@ -367,7 +365,7 @@ namespace welsaTra
                     }
                     using (FileStream stm = File.Create(exactPath))
                     {
-                        Byte[] info = new UTF8Encoding(true).GetBytes(certificate);
+                        Byte[] info = new UTF8Encoding(true).GetBytes(cert);
                         stm.Write(info, 0, info.Length);
                     }
                     return true;
@@ -441,7 +439,7 @@ namespace welsaTra
                 processinfo.CreateNoWindow = true;
                 processinfo.UseShellExecute = false;
                 processinfo.Verb = "runas";
-                Process server = Process.Start(processinfo);
+                Process.Start(processinfo);
                 // Waits 750 ms before tailing, so the client has time to start writing to the log.
                 System.Threading.Thread.Sleep(750);
                 tailVPNThread = new Thread(new ThreadStart(TailVPNLog));

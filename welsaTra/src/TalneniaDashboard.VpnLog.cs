@@ -40,7 +40,7 @@ namespace welsaTra
         private void TailVPNLog()
         {
             FileStream fileStream = null;
-            EventWaitHandle ewh = null;
+            EventWaitHandle logChangedEvent = null;
             FileSystemWatcher fileSystemWatcher = null;
 
             try
@@ -48,7 +48,7 @@ namespace welsaTra
                 string fileName = ModelHelper.Constants.LocalAppDataFolder.LocalAppDataTalneniaPath + @"\Log\privacyguardianvpn.log";
                 // Starts unsignalled, so the first empty read really waits instead of spinning
                 // straight through.
-                ewh = new AutoResetEvent(false);
+                logChangedEvent = new AutoResetEvent(false);
                 // The FileSystemWatcher constructor throws ArgumentException if the Log folder
                 // does not exist, which ends the method through the catch before anything is read.
                 fileSystemWatcher = new FileSystemWatcher(ModelHelper.Constants.LocalAppDataFolder.LocalAppDataTalneniaPath + @"\Log\");
@@ -62,7 +62,7 @@ namespace welsaTra
 
                 // The handler runs on a watcher thread and only signals; all reading and matching
                 // stay on this thread.
-                fileSystemWatcher.Changed += (s, e) => ewh.Set();
+                fileSystemWatcher.Changed += (s, e) => logChangedEvent.Set();
 
                 // FileShare.ReadWrite lets this open succeed while another process has the log
                 // open for writing; a narrower share mode would make it fail with a sharing
@@ -86,7 +86,7 @@ namespace welsaTra
                         if (line != null)
                             Console.WriteLine(line);
                         else
-                            ewh.WaitOne(1000);
+                            logChangedEvent.WaitOne(1000);
 
                         // This is one else-if chain: a line triggers at most the first branch
                         // whose text it contains. A new pattern placed above another that shares
@@ -700,7 +700,7 @@ namespace welsaTra
                     // without effect.
                     fileStream.Close();
                     fileSystemWatcher.Dispose();
-                    ewh.Close();
+                    logChangedEvent.Close();
                 }
             }
             catch (Exception lve)
@@ -717,7 +717,7 @@ namespace welsaTra
                 board?.Stop(this);
                 this.IsVPNConnectionInProgress = false;
                 fileSystemWatcher?.Dispose();
-                ewh?.Close();
+                logChangedEvent?.Close();
             }
         }
 
@@ -731,12 +731,12 @@ namespace welsaTra
         {
             try
             {
-                using (EventWaitHandle ewh = EventWaitHandle.OpenExisting("CloseEllaLioVPN"))
+                using (EventWaitHandle closeVpnEvent = EventWaitHandle.OpenExisting("CloseEllaLioVPN"))
                 {
                     // Whether the signal stays set or resets after one waiter depends on how the
                     // creating process made the event, not on this call.
-                    ewh.Set();
-                    ewh.Close();
+                    closeVpnEvent.Set();
+                    closeVpnEvent.Close();
                 }
             }
             catch (Exception exception)

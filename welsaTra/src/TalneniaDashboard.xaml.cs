@@ -37,7 +37,7 @@ namespace welsaTra
         /// </summary>
         BrowserFingerprinting bfp = new BrowserFingerprinting();
 
-        bool isTempEllaLioPathGet = true;
+        bool isLocalAppDataPathFound = true;
 
         /// <summary>
         /// To Check the PG Update State
@@ -156,7 +156,7 @@ namespace welsaTra
                 GetSystemConfiguration();
                 // The out flag set here, together with the uninstall registry check below, decides
                 // whether the main setup block runs at all.
-                Constants.LocalAppDataFolder.LocalAppDataTalneniaPath = talneniaHelper.GetLocalAppDataEllaLioPath(out isTempEllaLioPathGet);
+                Constants.LocalAppDataFolder.LocalAppDataTalneniaPath = talneniaHelper.GetLocalAppDataEllaLioPath(out isLocalAppDataPathFound);
                 RegistryKey check64Reg = Registry.LocalMachine.OpenSubKey(Constants.RegistryPath.UninstallTalneniaPathWow64);
                 RegistryKey check32Reg = Registry.LocalMachine.OpenSubKey(Constants.RegistryPath.UninstallTalneniaPath);
                 // The install counts as present if either the Wow64 or the native uninstall key
@@ -166,7 +166,7 @@ namespace welsaTra
                 check32Reg?.Close();
                 // Only an installed copy with a resolved local path gets the database, licence and
                 // extension setup. Otherwise the window is still built below, with default values.
-                if (IsRegistryKeyExists && isTempEllaLioPathGet)
+                if (IsRegistryKeyExists && isLocalAppDataPathFound)
                 {
                     // Both listeners block indefinitely on named events, so they run on pool
                     // threads and not on the UI thread.
@@ -414,9 +414,8 @@ namespace welsaTra
         {
             try
             {
-                BrowserStatus statusOfBrowser = new BrowserStatus();
                 bfp = new BrowserFingerprinting();
-                statusOfBrowser = talneniaHelper.GetBrowserInstallationStatus();
+                BrowserStatus statusOfBrowser = talneniaHelper.GetBrowserInstallationStatus();
                 Dictionary<AllowedBrowsers?, string> browsersToBeEnabled = new Dictionary<AllowedBrowsers?, string>();
                 Dictionary<string, string> configKeyValues = new Dictionary<string, string>();
                 // From here on, each flag means "installed and extension not yet enabled".
@@ -540,9 +539,9 @@ namespace welsaTra
             {
                 TalneniaHelper pgHelper = new TalneniaHelper();
                 pgHelper.OpenFirefoxWithExtensionPage();
-                talnenia.firefoxExtInstall2 play = new talnenia.firefoxExtInstall2();
-                play.Owner = this;
-                if (Convert.ToBoolean(play.ShowDialog()))
+                talnenia.firefoxExtInstall2 installDialog = new talnenia.firefoxExtInstall2();
+                installDialog.Owner = this;
+                if (Convert.ToBoolean(installDialog.ShowDialog()))
                 {
                     Tasks.Task.Factory.StartNew<System.Boolean>(() =>
                     {
@@ -581,13 +580,13 @@ namespace welsaTra
                     out processToKill, out message);
                 if (isBrowserRunning)
                 {
-                    Talnenia_AlertPopup go = new Talnenia_AlertPopup(this, Convert.ToString(languageDictionary["FirefoxNeedsToClose"]),
+                    Talnenia_AlertPopup closeFirefoxAlert = new Talnenia_AlertPopup(this, Convert.ToString(languageDictionary["FirefoxNeedsToClose"]),
                         Convert.ToString(languageDictionary["ToInstallFirefoxExtension"])
                         + Environment.NewLine + Convert.ToString(languageDictionary["DoYouWantToCloseAllFirefox"]), true);
-                    go.Owner = this;
+                    closeFirefoxAlert.Owner = this;
                     popupOverlayHelper.Visibility = Visibility.Visible;
                     // A dialog result of false or null becomes false.
-                    isToCloseFirefox = go.ShowDialog() == true ? true : false;
+                    isToCloseFirefox = closeFirefoxAlert.ShowDialog() == true;
                 }
                 // When Firefox is not running, the caller's isToCloseFirefox value is returned
                 // unchanged.

@@ -123,7 +123,7 @@ namespace welsaTra
         private void btnClearDataSelected_Click(object sender, RoutedEventArgs e)
         {
             var board = (System.Windows.Media.Animation.Storyboard)FindResource("cookie_fill");
-            var board2 = (System.Windows.Media.Animation.Storyboard)FindResource("can_fill");
+            var canBoard = (System.Windows.Media.Animation.Storyboard)FindResource("can_fill");
             var finishBoard = (System.Windows.Media.Animation.Storyboard)FindResource("cookie_finish");
 
             try
@@ -149,7 +149,7 @@ namespace welsaTra
                     if (render == false)
                     {
                         board.Begin(this, true);
-                        board2.Begin(this, true);
+                        canBoard.Begin(this, true);
                         btnClearDataSelected.Cursor = Cursors.Wait;
                         this.Cursor = Cursors.Wait;
 
@@ -165,7 +165,7 @@ namespace welsaTra
                                 // Calling Begin again on the same storyboards restarts them from
                                 // the start.
                                 board.Begin(this, true);
-                                board2.Begin(this, true);
+                                canBoard.Begin(this, true);
                                 this.Cursor = Cursors.Arrow;
                                 btnClearDataSelected.Cursor = Cursors.Hand;                              
                                 // Close first. Closing collapses the overlay in Window_Closing, so
@@ -199,7 +199,7 @@ namespace welsaTra
                         {
                             this.Show();
                             board.Begin(this, true);
-                            board2.Begin(this, true);
+                            canBoard.Begin(this, true);
                             this.Cursor = Cursors.Wait;
                             btnClearDataSelected.Cursor = Cursors.Wait;
 
@@ -216,14 +216,14 @@ namespace welsaTra
                                 this.Dispatcher.Invoke(() =>
                                 {
                                     board.Begin(this, true);
-                                    board2.Begin(this, true);
+                                    canBoard.Begin(this, true);
                                     this.Cursor = Cursors.Arrow;
                                     btnClearDataSelected.Cursor = Cursors.Hand;
                                     this.Close();
                                     dashboard.popupOverlayHelper.Visibility = Visibility.Visible;
-                                    Talnenia_Notifications noti = new Talnenia_Notifications(dashboard, Convert.ToString(languageDictionary["WellDone"]), talneniaHelper.GetBrowserDisplayName(_browser) + " " + Convert.ToString(languageDictionary["BrowsingDataCleared"]), NotificationsType.Info, false);
-                                    noti.Owner = dashboard;
-                                    noti.ShowDialog();
+                                    Talnenia_Notifications notification = new Talnenia_Notifications(dashboard, Convert.ToString(languageDictionary["WellDone"]), talneniaHelper.GetBrowserDisplayName(_browser) + " " + Convert.ToString(languageDictionary["BrowsingDataCleared"]), NotificationsType.Info, false);
+                                    notification.Owner = dashboard;
+                                    notification.ShowDialog();
                                     dashboard.popupOverlayHelper.Visibility = Visibility.Collapsed;
                                 });
                             });
@@ -245,11 +245,11 @@ namespace welsaTra
                 {
                     // No item is checked. Warn the user, then show the popup again with the same
                     // selections.
-                    Talnenia_Notifications noti = new Talnenia_Notifications(dashboard, Convert.ToString(languageDictionary["SelectOne"]),
+                    Talnenia_Notifications notification = new Talnenia_Notifications(dashboard, Convert.ToString(languageDictionary["SelectOne"]),
                         Convert.ToString(languageDictionary["PleaseSelectAtLeastOneItemToErase"]), NotificationsType.Warning, false);
-                    noti.Owner = this;
+                    notification.Owner = this;
                     this.Hide();
-                    noti.ShowDialog();
+                    notification.ShowDialog();
                     this.Show();
                 }
             }
@@ -258,7 +258,7 @@ namespace welsaTra
                 if (board != null)
                 {
                     board.Begin(this, true);
-                    board2.Begin(this, true);
+                    canBoard.Begin(this, true);
                 }
                 Helper.WriteLogEntries(ex, "Talnenia_ClearDataPopup => ButtonClearDataSelected_Click");
             }
@@ -341,7 +341,7 @@ namespace welsaTra
                 var finishBoard = (System.Windows.Media.Animation.Storyboard)this.Dispatcher.Invoke(() => FindResource("cookie_finish"));
 
                 bool renderCookie = false;
-                int diffrence = 0;
+                int difference = 0;
                 int beforeCleanCookieCount = 0;
                 var talneniaHelper = new TalneniaHelper();
 
@@ -355,35 +355,35 @@ namespace welsaTra
                         // Despite its name, this count is read after clearing. Example: 120 before
                         // and 20 after gives a difference of 100, and the dashboard then shows 20.
                         beforeCleanCookieCount = helper.GetGoogleChromeCookieCount();
-                        diffrence = dashboard.ChromeCookieCount - beforeCleanCookieCount;
+                        difference = dashboard.ChromeCookieCount - beforeCleanCookieCount;
                         dashboard.ChromeCookieCount = beforeCleanCookieCount;
                         break;
                     case AllowedBrowsers.MozillaFirefox:
                         dashboard.FirefoxCookieCount = talneniaHelper.GetMozillaFirefoxCookieCount();
                         renderCookie = sdk.ClearFirefoxHistoryAndStoredData(attributes);
                         beforeCleanCookieCount = helper.GetMozillaFirefoxCookieCount();
-                        diffrence = dashboard.FirefoxCookieCount - beforeCleanCookieCount;
+                        difference = dashboard.FirefoxCookieCount - beforeCleanCookieCount;
                         dashboard.FirefoxCookieCount = beforeCleanCookieCount;
                         break;
                     case AllowedBrowsers.Opera:
                         dashboard.OperaCookieCount = talneniaHelper.GetOperaCookieCount();
                         renderCookie = sdk.ClearOperaHistoryAndStoredData(attributes);
                         beforeCleanCookieCount = helper.GetOperaCookieCount();
-                        diffrence = dashboard.OperaCookieCount - beforeCleanCookieCount;
+                        difference = dashboard.OperaCookieCount - beforeCleanCookieCount;
                         dashboard.OperaCookieCount = beforeCleanCookieCount;
                         break;
                     case AllowedBrowsers.InternetExplorer:
                         dashboard.IECookieCount = talneniaHelper.GetIECookieCount();
                         renderCookie = sdk.ClearIEHistoryAndStoredData(attributes);
                         beforeCleanCookieCount = helper.GetIECookieCount();
-                        diffrence = dashboard.IECookieCount - beforeCleanCookieCount;
+                        difference = dashboard.IECookieCount - beforeCleanCookieCount;
                         dashboard.IECookieCount = beforeCleanCookieCount;
                         break;
                     case AllowedBrowsers.MicrosoftEdge:
                         dashboard.EdgeCookieCount = talneniaHelper.GetEdgeCookieCount();
                         renderCookie = sdk.ClearEdgeHistoryAndStoredData(attributes);
                         beforeCleanCookieCount = helper.GetEdgeCookieCount();
-                        diffrence = dashboard.EdgeCookieCount - beforeCleanCookieCount;
+                        difference = dashboard.EdgeCookieCount - beforeCleanCookieCount;
                         dashboard.EdgeCookieCount = beforeCleanCookieCount;
                         break;
                     // Any other browser leaves the difference at 0, so nothing is recorded.
@@ -403,22 +403,22 @@ namespace welsaTra
                 #region Update Cookies Count
                 // A zero difference skips the config update. A negative difference means more
                 // cookies appeared than were removed, and it is not recorded either.
-                if (diffrence != 0)
+                if (difference != 0)
                 {
                     ConfigKeyHelper configHelper = new ConfigKeyHelper();
 
-                    int totalcookies = 0;
+                    int storedTotalCookies = 0;
 
-                    var totalCookiesCleard = configHelper.GetAppValue(ConfigKey.TotalCookiesCleared);
+                    var storedTotalCookiesCleared = configHelper.GetAppValue(ConfigKey.TotalCookiesCleared);
                     // If the stored value is missing or not a number, the total stays 0 and
                     // counting starts again from this difference.
-                    var result = Int32.TryParse(totalCookiesCleard, out totalcookies);
-                    if (diffrence > 0)
+                    var result = Int32.TryParse(storedTotalCookiesCleared, out storedTotalCookies);
+                    if (difference > 0)
                     {
                         // Example: a stored total of 350 plus a difference of 100 saves 450 and
                         // shows it on the dashboard.
-                        dashboard.TotalCookieCleared = totalcookies + diffrence;
-                        configHelper.Update(ConfigKey.TotalCookiesCleared, Convert.ToString(totalcookies + diffrence));
+                        dashboard.TotalCookieCleared = storedTotalCookies + difference;
+                        configHelper.Update(ConfigKey.TotalCookiesCleared, Convert.ToString(storedTotalCookies + difference));
                         // Invariant culture keeps the stored date format the same whatever the
                         // user's regional settings are.
                         configHelper.Update(ConfigKey.CookiesLastCleared, Convert.ToString(DateTime.Now, System.Globalization.CultureInfo.InvariantCulture));
