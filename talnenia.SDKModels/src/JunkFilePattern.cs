@@ -9,7 +9,7 @@ namespace talnenia.SDKModels
         public int Id;
         public int ResId;
         public bool Selected;
-        public bool Enbled;
+        public bool Enabled;
         public bool Changed;
 
         public JunkFilePattern()
@@ -24,7 +24,7 @@ namespace talnenia.SDKModels
             Id = (int)item["tool_id"];
             ResId = (int)item["res_id"];
             Selected = (bool)item["selected"];
-            Enbled = (bool)item["enabled"];
+            Enabled = (bool)item["enabled"];
             Changed = false;
             if (item["changed"] != null)
             {

@@ -27,14 +27,14 @@ namespace talnenia.SDKModels
         {
             get
             {
-                long ItemsFound = this.Select(x => x.ItemsFound).Sum();
+                long itemsFound = this.Select(x => x.ItemsFound).Sum();
                 // When every item reports zero found, each item counts as one, so three such items
                 // give 3.
-                if (ItemsFound == 0)
+                if (itemsFound == 0)
                 {
-                    ItemsFound = this.Count;
+                    itemsFound = this.Count;
                 }
-                return ItemsFound;
+                return itemsFound;
             }
         }
 
@@ -54,18 +54,17 @@ namespace talnenia.SDKModels
         /// Sorts the given source, not this list, into a new collection and leaves the source as it
         /// was. Items with equal keys keep their input order.
         /// </summary>
-        public ObservableCollection<BaseProblemItem> SortData<BaseProblemItem, TKey>(ObservableCollection<BaseProblemItem> source, Func<BaseProblemItem, TKey> keySelector)
+        public ObservableCollection<TItem> SortData<TItem, TKey>(ObservableCollection<TItem> source, Func<TItem, TKey> keySelector)
         {
-            ObservableCollection<BaseProblemItem> sortableList = new ObservableCollection<BaseProblemItem>();
-            SortDirection sortingDirection = this.SortingDirection;
-            switch (sortingDirection)
+            ObservableCollection<TItem> sortableList = new ObservableCollection<TItem>();
+            switch (this.SortingDirection)
             {
                 case SortDirection.Asc:
-                    foreach (BaseProblemItem item in source.OrderBy(keySelector).ToList())
+                    foreach (TItem item in source.OrderBy(keySelector).ToList())
                         sortableList.Add(item);
                     break;
                 case SortDirection.Desc:
-                    foreach (BaseProblemItem item in source.OrderByDescending(keySelector).ToList())
+                    foreach (TItem item in source.OrderByDescending(keySelector).ToList())
                         sortableList.Add(item);
                     break;
             }

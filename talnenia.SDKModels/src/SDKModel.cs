@@ -26,7 +26,7 @@ namespace talnenia.SDKModels
         private static readonly object syncRoot = new Object();
         private static int refCount = 0;
 
-        private static Process SKDProcess = null;
+        private static Process SDKProcess = null;
         public static void StartSDKProcess()
         {
 
@@ -39,12 +39,12 @@ namespace talnenia.SDKModels
                 return;
             }
 
-            SKDProcess = Process.Start(filepath, SMCommon.SMConstants.TalneniaToolServiceArgs);
-            if (!SKDProcess.HasExited)
+            SDKProcess = Process.Start(filepath, SMCommon.SMConstants.TalneniaToolServiceArgs);
+            if (!SDKProcess.HasExited)
             {
                 // Blocks until the started process reaches an idle message loop, before the COM
                 // object is created.
-                SKDProcess.WaitForInputIdle();
+                SDKProcess.WaitForInputIdle();
             }
 
         }
@@ -60,14 +60,14 @@ namespace talnenia.SDKModels
             AppDomain.CurrentDomain.UnhandledException += (sender, eventArgs) =>
            { ReleaseInstance(); };
 
-            AppDomain.CurrentDomain.ProcessExit += new EventHandler(ToolmanagerCleanup);
+            AppDomain.CurrentDomain.ProcessExit += new EventHandler(ToolManagerCleanup);
         }
 
         #endregion Constructors
 
         #region private methods
 
-        private static void ToolmanagerCleanup(Object sender, EventArgs e)
+        private static void ToolManagerCleanup(Object sender, EventArgs e)
         {
             ReleaseInstance();
         }
@@ -251,11 +251,11 @@ namespace talnenia.SDKModels
         private static void InitToolList()
         {
 
-            dynamic produtMetadata = JObject.Parse(instance.MetaData);
+            dynamic productMetadata = JObject.Parse(instance.MetaData);
 
             // Each entry's tool_id is cast to ToolEnum. Entries that fail to convert or add are
             // skipped silently. Tools is only appended to here, never cleared.
-            foreach (dynamic tool in produtMetadata.tools)
+            foreach (dynamic tool in productMetadata.tools)
             {
                 try
                 {
