@@ -231,10 +231,9 @@ namespace SM.SystemShield.ViewModels
                 var historyType = (actionId == QuarantineActions.Delete ? Strings.SS_Action_Deleted : Strings.SS_Action_Restored);
                 // This is the current time in ticks (100 ns units) written as decimal text, so one
                 // second later the value is 10,000,000 higher.
-                var numberRemediatedO = (long)Utils.DateTimeNow.Ticks;
-                var numberRemediated = numberRemediatedO.ToString();
+                var timeStamp = Utils.DateTimeNow.Ticks.ToString();
                 UserDBController.Instance.InsertHistory(ControllerConstants.SystemShieldToolId, historyType,
-                    numberActioned.ToString(), Strings.SS_Action_ProcessQuarantine, numberRemediated, historyType);
+                    numberActioned.ToString(), Strings.SS_Action_ProcessQuarantine, timeStamp, historyType);
             }
 
             // The list is reloaded whether or not any item succeeded.

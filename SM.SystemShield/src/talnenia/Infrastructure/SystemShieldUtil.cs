@@ -97,7 +97,7 @@ namespace talnenia.Infrastructure
                 // The "runas" verb only takes effect with UseShellExecute set to true. If the user
                 // declines the elevation prompt, Process.Start throws and the catch below absorbs
                 // it.
-                var proc = System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Path.Combine(SMCommon.SMConstants.AppLocation, TaskSchedulerConstants.SSActionExecutableName))
+                System.Diagnostics.Process.Start(new System.Diagnostics.ProcessStartInfo(Path.Combine(SMCommon.SMConstants.AppLocation, TaskSchedulerConstants.SSActionExecutableName))
                 {
                     Arguments = args,
                     Verb = "runas",
